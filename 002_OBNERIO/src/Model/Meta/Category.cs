@@ -1,0 +1,10 @@
+namespace RENVOTEC.Crawler.API.Model.Meta
+{
+    [MetaData("Category")]
+    public class CategoryInfo : MetaDataBase
+    {
+        public CategoryInfo()
+        {
+        }
+    }
+}

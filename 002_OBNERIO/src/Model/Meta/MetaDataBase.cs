@@ -1,0 +1,9 @@
+namespace RENVOTEC.Crawler.API.Model.Meta
+{
+    public abstract class MetaDataBase
+    {
+        protected MetaDataBase()
+        {
+        }
+    }
+}

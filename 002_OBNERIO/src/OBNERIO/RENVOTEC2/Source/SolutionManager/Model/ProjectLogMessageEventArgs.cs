@@ -1,0 +1,4 @@
+namespace RENVOTEC.Crawler.API.Model
+{
+    public delegate void ProjectLogMessageEventHandler(object sender, ProjectLogMessageEventArgs e);
+}

@@ -1,0 +1,356 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security;
+using System.Windows.Forms;
+using RENVOTEC.Crawler.API.Data;
+using RENVOTEC.Crawler.API.Data.ActionsDataSetTableAdapters;
+using RENVOTEC.Crawler.API.Model;
+using RENVOTEC.Crawler.API.Properties;
+using RENVOTEC.Crawler.API.Utils;
+
+namespace RENVOTEC.Crawler.API
+{
+	/// <summary>
+	/// Singleton class for managing plugins.
+	/// </summary>
+
+	public class PluginManager : IDisposable
+	{
+		/// <summary>
+		/// Current <see cref="PluginManager"/> (instance) that handles plugin management
+		/// </summary>
+
+		public static PluginManager Current;
+		internal ActionsDataSet actionsDS;
+		internal ActionsTableAdapter actionsTA;
+		internal ActionMetaTableAdapter actionsMetaTA;
+		internal ActionMetaDataTableAdapter actionsMetaDataTA;
+		internal string pluginsPath = "";
+		internal string refresPath = "";
+		private static bool asmResolveSet = false;
+
+		private SortedDictionary<string, SortedDictionary<string, NodeInfo>> nodeTypes =
+			new SortedDictionary<string, SortedDictionary<string, NodeInfo>>();
+		private SortedDictionary<string, NodeInfo> allTypes =
+			new SortedDictionary<string, NodeInfo>();
+
+
+
+		/// <summary>
+		/// Constructor
+		/// </summary>
+		/// 
+		public PluginManager(string plugsPath)
+		{
+			Current = this;
+			pluginsPath = plugsPath;
+			actionsDS = new ActionsDataSet();
+			actionsTA = new ActionsTableAdapter();
+			actionsMetaTA = new ActionMetaTableAdapter();
+			actionsMetaDataTA = new ActionMetaDataTableAdapter();
+
+			if (!asmResolveSet)
+			{
+				AppDomain.CurrentDomain.AssemblyResolve += AppDomain_AsmResolve;
+				asmResolveSet = true;
+			}
+		}
+
+		internal static Assembly LoadAssembly(string aPath)
+		{
+			if (!File.Exists(aPath)) return null;
+
+			string aPath2 = aPath.Substring(0, aPath.LastIndexOf('.')) + ".pdb";
+			byte[] data = File.ReadAllBytes(aPath);
+			if (File.Exists(aPath2))
+			{
+				byte[] data2 = File.ReadAllBytes(aPath2);
+				return Assembly.Load(data, data2, SecurityContextSource.CurrentAssembly);
+			}
+			return Assembly.Load(data);
+		}
+
+		static Assembly AppDomain_AsmResolve(object sender, ResolveEventArgs args)
+		{
+			string nm = args.Name.Contains(',')
+				            ? args.Name.Substring(0, args.Name.IndexOf(','))
+				            : args.Name.Replace(".dll", "");
+			if (nm.EndsWith("resources")) return null;
+			nm += ".dll";
+			string appath = Application.ExecutablePath.Substring(0,
+				Application.ExecutablePath.LastIndexOf('\\')) + @"\";
+			string strplugspath = appath + @"Plugins\";
+			if (File.Exists(strplugspath + nm))
+			{
+				return LoadAssembly(strplugspath + nm);
+			}
+			if (!File.Exists(appath + nm)) return null;
+			return LoadAssembly(appath + nm);
+		}
+
+		/// <summary>
+		/// <see cref="IDisposable.Dispose"/>
+		/// </summary>
+		/// 
+		public virtual void Dispose()
+		{
+			actionsDS.Dispose();
+			actionsTA.Dispose();
+			actionsMetaTA.Dispose();
+			actionsMetaDataTA.Dispose();
+		}
+
+		/// <summary>
+		/// Finds the node info.
+		/// </summary>
+		/// <param name="typeName">Name of the type.</param>
+		/// <returns></returns>
+		public NodeInfo FindNodeInfo(string typeName)
+		{
+			if (allTypes.ContainsKey(typeName))
+				return allTypes[typeName];
+			return null;
+		}
+
+		/// <summary>
+		/// Gets all exeuction node info categories.
+		/// </summary>
+		/// <returns></returns>
+		public List<string> GetCategoryNames()
+		{
+			List<string> retval = new List<string>();
+			foreach (string catName in nodeTypes.Keys)
+			{
+				retval.Add(catName);
+			}
+			return retval;
+		}
+
+		/// <summary>
+		/// Gets all execution node info for category.
+		/// </summary>
+		/// <param name="category">The category.</param>
+		public SortedDictionary<string, NodeInfo> GetCategoryTypes(string category)
+		{
+			if (nodeTypes.ContainsKey(category))
+			{
+				return ( nodeTypes[category] );
+			}
+			return new SortedDictionary<string, NodeInfo>();
+		}
+
+		/// <summary>
+		/// Registers the namespace.
+		/// </summary>
+		/// <param name="nsName">Name of the namespace.</param>
+		public void RegisterNamespace(string nsName)
+		{
+			Type nfType;
+			Type[] execNets = Misc.GetNamespaceTypes(nsName);
+			foreach (Type execNet in execNets)
+			{
+				nfType = execNet;
+				RegisterNodeType(nfType);
+			}
+		}
+
+		/// <summary>
+		/// Registers the execution node type.
+		/// </summary>
+		/// <param name="nodeType">Type of the node class</param>
+		/// <param name="nodeInfo">Node info for node type</param>
+		/// 
+		public void RegisterNodeType(Type nodeType, NodeInfo nodeInfo = null)
+		{
+			NodeInfo execNetwInfo = nodeInfo;
+			if (execNetwInfo == null)
+			{
+				var exNetAtts = nodeType.GetCustomAttributes(typeof(NodeInfo), false);
+				if (exNetAtts.Length == 1)
+				{
+					execNetwInfo = (NodeInfo)exNetAtts[0];
+					execNetwInfo.nodeType = nodeType;
+				}
+				else
+				{
+					return;
+				}
+			}
+			var iconMeta = nodeType.GetCustomAttributes(typeof(NodeInfo.NodeInfoIcon), false);
+			if (iconMeta.Length > 0)
+			{
+				NodeInfo.NodeInfoIcon execNInfIcon = (NodeInfo.NodeInfoIcon)iconMeta[0];
+				execNetwInfo.icon = execNInfIcon;
+				execNInfIcon.Load();
+			}
+			else
+			{
+				NodeInfo.NodeInfoIcon execNInfIcon = new NodeInfo.NodeInfoIcon(typeof(Resources), "DefaultNode");
+				execNetwInfo.icon = execNInfIcon;
+				execNInfIcon.Load();
+			}
+			string category = execNetwInfo.Category.Trim();
+			if (category.Length == 0)
+				category = "General";
+
+			if (!nodeTypes.ContainsKey(category))
+				nodeTypes.Add(category, new SortedDictionary<string, NodeInfo>());
+			var execTypeS = nodeTypes[category];
+			if (execTypeS.ContainsKey(execNetwInfo.nodeType.FullName))
+			{
+				Exception ex = new Exception("Node with same name is already registered!");
+				ex.HelpLink = "err1";
+			}
+			else
+			{
+				execTypeS.Add(execNetwInfo.nodeType.FullName, execNetwInfo);
+			}
+			if (!allTypes.ContainsKey(nodeType.FullName))
+			{
+				allTypes.Add(nodeType.FullName, execNetwInfo);
+			}
+		}
+
+		/// <summary>
+		/// Load crawler data for specified data type
+		/// </summary>
+		/// <param name="dataType">Crawler data type</param>
+		public void DataLoad(CrawlerDataType dataType)
+		{
+			Dictionary<string, string> parameters = null;
+			DataLoad(dataType, ref parameters);
+		}
+
+		/// <summary>
+		/// Loads the specified data type.
+		/// </summary>
+		/// <param name="dataType">Crawler data type</param>
+		/// <param name="parameters">The parameters.</param>
+		public void DataLoad(CrawlerDataType dataType, ref Dictionary<string, string> parameters)
+		{
+			int dataId = Null.IntFromDBNull(ref parameters, "DataID", -1);
+			switch (dataType)
+			{
+				case CrawlerDataType.Actions:
+					actionsTA.Fill(actionsDS.Actions);
+					break;
+				case CrawlerDataType.ActionMeta:
+					int actionID = Null.IntFromDBNull(ref parameters, "ActionType", 0);
+					if (actionID > 0)
+					{
+						actionsMetaTA.FillByActionType(actionsDS.ActionMeta, actionID);
+					}
+					else
+					{
+						actionsMetaTA.Fill(actionsDS.ActionMeta);
+					}
+
+					break;
+			}
+		}
+
+
+		/// <summary>
+		/// Method that should be called to initialize all derived execution node types
+		/// </summary>
+		public void Initialize()
+		{
+			DirectoryInfo di = new DirectoryInfo(pluginsPath);
+			foreach (FileInfo fileInfo in di.GetFiles("*.dll"))
+			{
+				byte[] pluginAsm = File.ReadAllBytes(fileInfo.FullName);
+				string pdbPath = fileInfo.FullName.Replace(".dll", ".pdb");
+				byte[] pluginPdb = File.Exists(pdbPath) ? File.ReadAllBytes(pdbPath) : null;
+				Assembly plugAsm = Assembly.Load(pluginAsm, pluginPdb);
+				Type[] types = plugAsm.GetTypes();
+				foreach (Type type in types)
+				{
+					if (type.IsClass)
+					{
+						var execNetAtts = type.GetCustomAttributes(typeof(NodeInfo), false);
+						if (execNetAtts.Length == 1)
+						{
+							NodeInfo execNetwInfo = (NodeInfo)execNetAtts[0];
+							execNetwInfo.nodeType = type;
+							RegisterNodeType(type, execNetwInfo);
+
+						}
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Initializes the new appdomain.
+		/// </summary>
+		/// <param name="domain">The domain.</param>
+		public void InitializeDomain(ProjectDomain domain)
+		{
+			DirectoryInfo di = new DirectoryInfo(pluginsPath);
+			foreach (FileInfo fileInfo in di.GetFiles("*.dll"))
+			{
+				byte[] pluginAsm = File.ReadAllBytes(fileInfo.FullName);
+				byte[] pluginPdb = File.ReadAllBytes(fileInfo.FullName.Replace(".dll", ".pdb"));
+				Assembly plugAsm = domain.domain.Load(AssemblyName.GetAssemblyName(fileInfo.FullName));
+				Type[] types = plugAsm.GetTypes();
+				foreach (Type type in types)
+				{
+					if (type.IsClass)
+					{
+						var execNetAtts = type.GetCustomAttributes(typeof(NodeInfo), false);
+						if (execNetAtts.Length == 1)
+						{
+							NodeInfo execNetwInfo = (NodeInfo)execNetAtts[0];
+							execNetwInfo.nodeType = type;
+							RegisterNodeType(type, execNetwInfo);
+						}
+					}
+				}
+			}
+		}
+
+
+		/// <summary>
+		/// Sets the connection string.
+		/// </summary>
+		/// <param name="connString">The connection string.</param>
+		public static void SetConnectionString(string connString)
+		{
+			string cts = Settings.Default.renvotec_crawler_ConnectionString;
+			if (Settings.Default.renvotec_crawler_ConnectionString != connString)
+			{
+				Settings.Default.PropertyValues["renvotec_crawler_ConnectionString"].PropertyValue = connString;
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets the references path.
+		/// </summary>
+		/// <value>
+		/// The refres path.
+		/// </value>
+		public string ReferencesPath
+		{
+			get { return refresPath; }
+			set { refresPath = value; }
+		}
+
+		/// <summary>
+		/// Gets the node types.
+		/// </summary>
+		/// <value>
+		/// The node types.
+		/// </value>
+		public SortedDictionary<string, SortedDictionary<string, NodeInfo>> NodeTypes
+		{
+			get
+			{
+				var rez = nodeTypes;
+				return rez;
+			}
+		}
+	}
+}

@@ -1,0 +1,230 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+using Microsoft.CSharp;
+using RENVOTEC.Crawler.API;
+using RENVOTEC.Crawler.API.Model;
+using RENVOTEC.Crawler.API.Utils;
+
+namespace RENVOTEC.Crawler.API.Model
+{
+    [Serializable]
+    public class ProjectCompiler
+    {
+        internal Project project;
+        private AppDomain appDomain = null;
+
+        private CSharpCodeProvider codeProvider;
+
+        public struct RefferenceAsmInfo
+        {
+            public string Name;
+            public string Location;
+
+            public RefferenceAsmInfo(string name, string loc)
+            {
+                Name = name;
+                Location = loc;
+            }
+        }
+
+
+
+        internal static string referencesPath = "";
+
+        public ProjectCompiler(Project proj)
+        {
+            project = proj;
+        }
+
+        public Project Project
+        {
+            get { return project; }
+        }
+
+        /// <summary>
+        /// Path for dll references for compiler.
+        /// Should be executable path
+        /// </summary>
+        public static string ReferencesPath
+        {
+            get { return referencesPath; }
+            set
+            {
+                referencesPath = value;
+
+                referencesPath = referencesPath.TrimEnd('\\') + '\\';
+            }
+        }
+
+        private void CompileScript(string scrCode)
+        {
+        }
+
+        /// <summary>
+        /// Creates a separate appDomain for the project
+        /// </summary>
+        public void CreateDomain()
+        {
+            appDomain = AppDomain.CreateDomain("ProjectAppDomain");
+        }
+
+        public CompilerResults BuildProject()
+        {
+            project.Log("Project build started...");
+
+            project.domain.Unload();
+            project.DeleteAsmData();
+            project.guid = Guid.NewGuid();
+
+            List<ProjectItem> projItems = project.GetProjectItemsOfType(ProjectItem.ProjectItemType.Script);
+
+
+            string[] scriptsStr = new string[projItems.Count];
+            int pos1 = 0;
+
+            int startIndex = 0;
+            foreach (ProjectItem pi in projItems)
+            {
+                scriptsStr[pos1] = pi.data;
+                pi.startIndex = startIndex;
+                startIndex += pi.data.Length;
+                pos1++;
+            }
+
+            #region Refferences
+            List<ProjectCompiler.RefferenceAsmInfo> refferences = new List<RefferenceAsmInfo>();
+            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("Microsoft.CSharp", "Microsoft.CSharp.dll"));
+            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("System", "System.dll"));
+            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("System.Core", "System.Core.dll"));
+            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("System.Data", "System.Data.dll"));
+            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("System.Data.DataSetExtensions", "System.Data.DataSetExtensions.dll"));
+            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("System.Drawing", "System.Drawing.dll"));
+            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("System.Windows.Forms", "System.Windows.Forms.dll"));
+            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("System.Xml", "System.Xml.dll"));
+            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("System.Xml.Linq", "System.Xml.Linq.dll"));
+
+            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("Skybound.Gecko", referencesPath + "Skybound.Gecko.dll"));
+            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("ScintillaNET", referencesPath + "ScintillaNET.dll"));
+
+            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("RENVOTEC.Crawler.API", referencesPath + "RENVOTEC.Crawler.API.dll"));
+
+            #endregion
+
+            Dictionary<string, string> providerOptions = new Dictionary<string, string>();
+            providerOptions.Add("CompilerVersion", "v4.0");
+            codeProvider = new CSharpCodeProvider(providerOptions);
+
+
+            string outPath = referencesPath + "ProjectsBin";
+            if (!System.IO.Directory.Exists(outPath))
+                System.IO.Directory.CreateDirectory(outPath);
+
+            string outAsmPath = outPath + "\\PBIN_" + project.guid.ToString() +  ".dll";
+            string outDebugPath = outPath + "\\PBIN_" + project.guid.ToString() + ".pdb";
+
+            CompilerParameters cp = new CompilerParameters()
+            {
+                GenerateInMemory = false,
+                GenerateExecutable = false,
+                IncludeDebugInformation = true,
+                TreatWarningsAsErrors = false,
+                OutputAssembly = outAsmPath
+            };
+
+            foreach (RefferenceAsmInfo rai in refferences)
+            {
+                cp.ReferencedAssemblies.Add(rai.Location);
+            }
+
+
+            CompilerResults cr = codeProvider.CompileAssemblyFromSource(cp, scriptsStr);
+
+
+            List<ProjectItem> pisWithErrors = new List<ProjectItem>();
+            string tmpItemName;
+            string itemName;
+            if (cr.Errors.Count == 0)
+            {
+                project.assemblyData = System.IO.File.ReadAllBytes(outAsmPath);
+                project.assemblyDebugData = System.IO.File.ReadAllBytes(outDebugPath);
+                project.WriteAsmData();
+
+                project.Log("Project build succeded...");
+
+            }
+            else
+            {
+
+
+                foreach (CompilerError ce in cr.Errors)
+                {
+                    tmpItemName = ce.FileName.Substring(0, ce.FileName.Length - 3);
+                    itemName = tmpItemName.Substring(tmpItemName.LastIndexOf('.') + 1);
+                    pisWithErrors.Add(projItems[Conv.StringToInt(itemName, 0)]);
+
+                    ce.FileName = itemName;
+
+                }
+
+
+            }
+
+            OnCompileResult(cr, projItems);
+
+            if (System.IO.File.Exists(outAsmPath)) System.IO.File.Delete(outAsmPath);
+            if (System.IO.File.Exists(outDebugPath)) System.IO.File.Delete(outDebugPath);
+
+
+            project.domain.Reload();
+
+
+            return cr;
+        }
+
+
+        #region CompileResult
+        public event ProjectCompilerResultEventHandler CompileResult;
+        private void OnCompileResult(CompilerResults cr, List<ProjectItem> pis)
+        {
+            if (CompileResult != null)
+                CompileResult(this, new ProjectCompilerResultEventArgs(this, cr, pis));
+        }
+        #endregion
+    }
+
+    public class ProjectCompilerResultEventArgs
+    {
+        private ProjectCompiler _compiler;
+        private System.Collections.Generic.List<ProjectItem> _pis;
+        private CompilerResults _cr;
+
+        public ProjectCompiler Compiler
+        {
+            get { return _compiler; }
+            private set { _compiler = value; }
+        }
+
+        public System.Collections.Generic.List<ProjectItem> ProjectItems
+        {
+            get { return _pis; }
+            private set { _pis = value; }
+        }
+
+
+
+        public CompilerResults CompilerResults
+        {
+            get { return _cr; }
+            private set { _cr = value; }
+        }
+
+        public ProjectCompilerResultEventArgs(ProjectCompiler pc, CompilerResults cr, System.Collections.Generic.List<ProjectItem> pis)
+        {
+            this.Compiler = pc;
+            this.CompilerResults = cr;
+            this.ProjectItems = pis;
+        }
+
+    }
+}

@@ -1,0 +1,86 @@
+using System;
+using RENVOTEC.Crawler.API.Model;
+
+using RENVOTEC.Crawler.API.Designers;
+using RENVOTEC.Crawler.API.Designers.Controls;
+using System.Windows.Forms;
+using RENVOTEC.Crawler.API.Plugins.Values.Controls;
+using RENVOTEC.Crawler.API.Utils;
+
+namespace RENVOTEC.Crawler.API.Plugins.Values
+{
+    [NodeInfo("Counter", typeof(CounterNode), Category = "Values")]
+    public class CounterNode : Node
+    {
+        int min, max;
+        int curr = 0;
+
+        public CounterNode(Program program) : base (program) {}
+
+		#region Node Properties
+        [NodePropertyPin(NodePinDirection.In, false)]
+        public Boolean Up
+        {
+            set
+            {
+                curr++;
+                NotifyPropertyChange("Current");
+                if (curr == Max)
+                {
+                    curr = Min;
+                }
+                else
+                {
+                    curr++;
+                }
+                }
+        }
+        [NodePropertyPin(NodePinDirection.In, false)]
+        public Boolean Down
+        {
+            set
+            {
+                curr--;
+                if (curr == Min)
+                {
+                    curr = Max;
+                }
+                else
+                {
+                }
+                NotifyPropertyChange("Current");
+            }
+        }
+        [NodePropertyPin(NodePinDirection.Out, false)]
+        public Boolean Reset
+        {
+            set
+            {
+                curr = 0;
+                NotifyPropertyChange("Current");
+            }
+        }
+
+        [NodePropertyPin(NodePinDirection.Out, false)]
+        public Int32 Min
+        {
+            get { return min; }
+            set { min = value; }
+        }
+        [NodePropertyPin(NodePinDirection.Out, false)]
+        public Int32 Max
+        {
+            get { return max; }
+            set { max = value; }
+        }
+        [NodePropertyPin(NodePinDirection.Reserved, false)]
+        public Int32 Current
+        {
+            get
+            {
+                return curr;
+            }
+        }
+        #endregion
+    }
+}

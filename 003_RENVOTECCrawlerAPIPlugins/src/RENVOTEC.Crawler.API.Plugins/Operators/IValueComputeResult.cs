@@ -1,0 +1,5 @@
+namespace RENVOTEC.Crawler.API.Plugins.Operators {
+    public interface IValuesComputeResult<T> {
+        T ComputeResult();
+    }
+}

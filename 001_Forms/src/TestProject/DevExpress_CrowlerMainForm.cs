@@ -9,7 +9,6 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.Utils;
 using DevExpress.Skins;
 using RENVOTEC.Crawler.API;
-using RENVOTEC.Crawler.API.Controls;
 using RENVOTEC.Crawler.API.Data;
 using RENVOTEC.Crawler.API.Designers.Controls;
 using RENVOTEC.Crawler.API.Model;
@@ -207,7 +206,7 @@ namespace RENVOTEC.Crawler.Forms {
                 foreach (XtraTabPage tab in pef.pagesXtraTabControl.TabPages) {
                     if (tab.Tag is ProjectItem) {
                         ProjectItem pi = (ProjectItem)tab.Tag;
-                        if (pi.Type == ProjectItem.ProjectItemType.PROGRAM) {
+                        if (pi.Type == ProjectItem.ProjectItemType.Program) {
                             tab.Invalidate(true);
                         }
                     }
@@ -406,7 +405,7 @@ namespace RENVOTEC.Crawler.Forms {
                     ProjectXtraForm ef = (ProjectXtraForm)f;
                     saveProjectFileDialog.FileName = ef.project.Name + ".pxcproj";
                     if (saveProjectFileDialog.FileName.StartsWith("_")) {
-                        f.DoSave(Program.projectsPath + "\\" + saveProjectFileDialog.FileName);
+                        f.DoSave(System.IO.Path.Combine(Program.projectsPath, saveProjectFileDialog.FileName));
                     }
                     else {
                         if (saveProjectFileDialog.ShowDialog(this) == DialogResult.OK) {
@@ -545,7 +544,7 @@ namespace RENVOTEC.Crawler.Forms {
                 editForm.projectDesignerControl_OpenItem(editForm, new ProjectItemEventArgs(errItem));
                 if (editForm.pagesXtraTabControl.SelectedTabPage != null) {
                     ProjectItem pitem = (ProjectItem)editForm.pagesXtraTabControl.SelectedTabPage.Tag;
-                    if (pitem.Type == ProjectItem.ProjectItemType.CODE) {
+                    if (pitem.Type == ProjectItem.ProjectItemType.Script) {
                         CodeEditorControl cec = (CodeEditorControl)editForm.pagesXtraTabControl.SelectedTabPage.Controls[0];
                         cec.Focus();
                         cec.AddErrorLine(cErr.Line - 1, cErr.Column, cErr.ErrorText, true);
@@ -554,7 +553,7 @@ namespace RENVOTEC.Crawler.Forms {
                 }
                 if (editForm.pagesXtraTabControl.SelectedTabPage != null) {
                     var pitem = (ProjectItem)editForm.pagesXtraTabControl.SelectedTabPage.Tag;
-                    if (pitem.Type == ProjectItem.ProjectItemType.CODE) {
+                    if (pitem.Type == ProjectItem.ProjectItemType.Script) {
                         editForm.pagesXtraTabControl.SelectedTabPage.Controls[0].Focus();
                     }
                 }

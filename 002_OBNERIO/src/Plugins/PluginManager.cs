@@ -81,8 +81,8 @@ namespace RENVOTEC.Crawler.API
 			if (nm.EndsWith("resources")) return null;
 			nm += ".dll";
 			string appath = Application.ExecutablePath.Substring(0,
-				Application.ExecutablePath.LastIndexOf('\\')) + @"\";
-			string strplugspath = appath + @"Plugins\";
+				Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + Path.DirectorySeparatorChar;
+			string strplugspath = appath + "Plugins" + Path.DirectorySeparatorChar;
 			if (File.Exists(strplugspath + nm))
 			{
 				return LoadAssembly(strplugspath + nm);
@@ -220,7 +220,7 @@ namespace RENVOTEC.Crawler.API
 		/// <param name="dataType">Crawler data type</param>
 		public void DataLoad(CrawlerDataType dataType)
 		{
-			Dictionary<string, string> parameters = null;
+			Dictionary<string, string> parameters = new Dictionary<string, string>();
 			DataLoad(dataType, ref parameters);
 		}
 

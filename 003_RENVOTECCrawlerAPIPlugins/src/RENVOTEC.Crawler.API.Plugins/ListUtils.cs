@@ -9,7 +9,7 @@ namespace RENVOTEC.Crawler.API.Plugins
     {
         public ListTestNode(Program program) : base(program) { }
 
-        [NodePropertyPin(NodePinDirection.None)]
+        [NodePropertyPin(NodePinDirection.Auto)]
         public List<int> IntTest
         {
             get 
@@ -20,7 +20,7 @@ namespace RENVOTEC.Crawler.API.Plugins
             }
         }
 
-        [NodePropertyPin(NodePinDirection.None)]
+        [NodePropertyPin(NodePinDirection.Auto)]
         public IList<string> StrList
         {
             get 
@@ -30,7 +30,7 @@ namespace RENVOTEC.Crawler.API.Plugins
             }
         }
 
-        [NodePropertyPin(NodePinDirection.None)]
+        [NodePropertyPin(NodePinDirection.Auto)]
         public IList<NodeCategoryInfo> ObjList
         {
             get 

@@ -62,7 +62,7 @@ namespace RENVOTEC.Crawler.API.Plugins
         /// <value>
         /// The test_1.
         /// </value>
-        [NodePin]
+        [NodePropertyPin]
         public string Test_1 { set { test_1 = value;  NotifyPropertyChange("Test_1"); } }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace RENVOTEC.Crawler.API.Plugins
         /// <value>
         /// The test_2.
         /// </value>
-        [NodePin]
+        [NodePropertyPin]
         public string Test_2 { get { return test_2; } set { test_2 = value; NotifyPropertyChange("Test_2"); } }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace RENVOTEC.Crawler.API.Plugins
         /// <value>
         /// The test_3.
         /// </value>
-        [NodePin]
+        [NodePropertyPin]
         public string Test_3 { get { return test_3; } }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace RENVOTEC.Crawler.API.Plugins
         /// <value>
         /// The test_4.
         /// </value>
-        [NodePin]
+        [NodePropertyPin]
         public int Test_4 { get { return test_4; } set { test_4 = value; NotifyPropertyChange("Test_4"); } }
 
         #endregion

@@ -272,11 +272,11 @@ namespace RENVOTEC.Crawler.API.Model
                     cons.Add(id, this);
                     source.outPropConns.Add(sourcePropInfo.Name, cons);
                 }
-                if (!target.inPropConns.ContainsKey(sourcePropInfo.Name))
+                if (targetPropInfo != null)
                 {
-                    if (targetPropInfo != null)
+                    if (!target.inPropConns.ContainsKey(targetPropInfo.Name))
                     {
-                        target.inPropConns.Add(sourcePropInfo.Name, this);
+                        target.inPropConns.Add(targetPropInfo.Name, this);
                         target.OnInputPinConnected(targetPropInfo.Name);
                     }
                 }

@@ -24,5 +24,14 @@ namespace RENVOTEC.Crawler.API.Properties {
                 return ((string)(this["renvotec_crawler_ConnectionString"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("System.Data.SqlClient")]
+        public string renvotec_crawler_ProviderName {
+            get {
+                return ((string)(this["renvotec_crawler_ProviderName"]));
+            }
+        }
     }
 }

@@ -11,7 +11,7 @@ using DevExpress.XtraBars.Docking;
 using RENVOTEC.Crawler.API.Data;
 using RENVOTEC.Crawler.API.Utils;
 
-namespace NodePinDirRENVOTEC.Crawler.API.Utils
+namespace RENVOTEC.Crawler.API.Utils
 {
   /// <summary>
   /// Object oriented use of XML file and Dataset for settings.xml

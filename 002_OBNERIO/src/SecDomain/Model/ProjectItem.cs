@@ -27,7 +27,8 @@ namespace RENVOTEC.Crawler.API.Model
 			Project,
 			Folder,
 			Program,
-			Script
+			Script,
+			Reference
 		}
 
 

@@ -7,6 +7,7 @@ using System.Drawing.Design;
 
 namespace RENVOTEC.Crawler.API.Model.Core
 {
+    [Serializable]
     [NodeInfo("Program", typeof(ProgramNode), Category = "Core", Description = "Provide programs with input and control...")]
     public class ProgramNode : Node
     {

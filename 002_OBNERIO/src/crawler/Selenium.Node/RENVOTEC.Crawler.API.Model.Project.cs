@@ -118,7 +118,7 @@ namespace RENVOTEC.Crawler.API.Model
 
         public void WriteAsmData()
         {
-            string pth = System.Windows.Forms.Application.ExecutablePath.Substring(0, System.Windows.Forms.Application.ExecutablePath.LastIndexOf('\\')) + "\\";
+            string pth = System.Windows.Forms.Application.ExecutablePath.Substring(0, System.Windows.Forms.Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + Path.DirectorySeparatorChar;
             string fileName = pth + "PBIN_" + guid.ToString();
 
             DeleteAsmData();
@@ -131,7 +131,7 @@ namespace RENVOTEC.Crawler.API.Model
 
         public void DeleteAsmData()
         {
-            string pth = System.Windows.Forms.Application.ExecutablePath.Substring(0, System.Windows.Forms.Application.ExecutablePath.LastIndexOf('\\')) + "\\";
+            string pth = System.Windows.Forms.Application.ExecutablePath.Substring(0, System.Windows.Forms.Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + Path.DirectorySeparatorChar;
             string fileName = pth + "PBIN_" + guid.ToString();
 
             try

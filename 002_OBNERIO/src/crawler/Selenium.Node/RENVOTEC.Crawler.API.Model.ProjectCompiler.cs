@@ -53,7 +53,7 @@ namespace RENVOTEC.Crawler.API.Model
             {
                 referencesPath = value;
 
-                referencesPath = referencesPath.TrimEnd('\\') + '\\';
+                referencesPath = referencesPath.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
             }
         }
 
@@ -120,8 +120,8 @@ namespace RENVOTEC.Crawler.API.Model
             if (!System.IO.Directory.Exists(outPath))
                 System.IO.Directory.CreateDirectory(outPath);
 
-            string outAsmPath = outPath + "\\PBIN_" + project.guid.ToString() +  ".dll";
-            string outDebugPath = outPath + "\\PBIN_" + project.guid.ToString() + ".pdb";
+            string outAsmPath = outPath + System.IO.Path.DirectorySeparatorChar + "PBIN_" + project.guid.ToString() +  ".dll";
+            string outDebugPath = outPath + System.IO.Path.DirectorySeparatorChar + "PBIN_" + project.guid.ToString() + ".pdb";
 
             CompilerParameters cp = new CompilerParameters()
             {
@@ -147,6 +147,7 @@ namespace RENVOTEC.Crawler.API.Model
             if (cr.Errors.Count == 0)
             {
                 project.assemblyData = System.IO.File.ReadAllBytes(outAsmPath);
+                if (!System.IO.File.Exists(outDebugPath)) outDebugPath = outAsmPath + ".mdb"; // Mono's compiler writes mdb symbols
                 project.assemblyDebugData = System.IO.File.ReadAllBytes(outDebugPath);
                 project.WriteAsmData();
 

@@ -95,8 +95,8 @@ namespace RENVOTEC.Crawler.API.Model
             if (assemblyName.EndsWith("resources")) return null;
 
             assemblyName += ".dll";
-            string pth = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf('\\')) + "\\";
-            string pltPath = pth + @"Plugins\";
+            string pth = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + Path.DirectorySeparatorChar;
+            string pltPath = pth + "Plugins" + Path.DirectorySeparatorChar;
             if (File.Exists(pltPath + assemblyName))
             {
                 return PluginManager.LoadAssembly(pltPath + assemblyName);

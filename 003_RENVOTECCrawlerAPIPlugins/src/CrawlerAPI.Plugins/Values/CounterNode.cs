@@ -18,13 +18,11 @@ namespace RENVOTEC.Crawler.API.Plugins.Values
         public CounterNode(Program program) : base (program) {}
 
 		#region Node Properties
-        [NodePropertyPin(NodePinDirection.In, false)]
+        [NodePropertyPin(NodePinDirection.Input, false)]
         public Boolean Up
         {
             set
             {
-                curr++;
-                NotifyPropertyChange("Current");
                 if (curr == Max)
                 {
                     curr = Min;
@@ -33,25 +31,26 @@ namespace RENVOTEC.Crawler.API.Plugins.Values
                 {
                     curr++;
                 }
+                NotifyPropertyChange("Current");
                 }
         }
-        [NodePropertyPin(NodePinDirection.In, false)]
+        [NodePropertyPin(NodePinDirection.Input, false)]
         public Boolean Down
         {
             set
             {
-                curr--;
                 if (curr == Min)
                 {
                     curr = Max;
                 }
                 else
                 {
+                    curr--;
                 }
                 NotifyPropertyChange("Current");
             }
         }
-        [NodePropertyPin(NodePinDirection.Out, false)]
+        [NodePropertyPin(NodePinDirection.Input, false)]
         public Boolean Reset
         {
             set
@@ -61,19 +60,19 @@ namespace RENVOTEC.Crawler.API.Plugins.Values
             }
         }
 
-        [NodePropertyPin(NodePinDirection.Out, false)]
+        [NodePropertyPin(NodePinDirection.Input, false)]
         public Int32 Min
         {
             get { return min; }
             set { min = value; }
         }
-        [NodePropertyPin(NodePinDirection.Out, false)]
+        [NodePropertyPin(NodePinDirection.Input, false)]
         public Int32 Max
         {
             get { return max; }
             set { max = value; }
         }
-        [NodePropertyPin(NodePinDirection.Reserved, false)]
+        [NodePropertyPin(NodePinDirection.Output, false)]
         public Int32 Current
         {
             get

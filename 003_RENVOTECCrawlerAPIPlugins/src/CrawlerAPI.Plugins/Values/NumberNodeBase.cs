@@ -89,7 +89,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values
             }
         }
 
-        [NodePropertyPin(NodePinDirection.In, false)]
+        [NodePropertyPin(NodePinDirection.Auto, false)]
         public abstract T Value { get; set; }
 
         public override void CreateDesigner()

@@ -30,7 +30,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values
             Value = Convert.ToInt32(valControl.valueSpinEdit.Value);
         }
         
-        [NodePropertyPin(NodePinDirection.In, false)]
+        [NodePropertyPin(NodePinDirection.Auto, false)]
         public override Int32 Value
         {
             get
@@ -62,7 +62,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values
             Value = Convert.ToInt32(valControl.valueSpinEdit.Value);
         }
         
-        [NodePropertyPin(NodePinDirection.In, false)]
+        [NodePropertyPin(NodePinDirection.Auto, false)]
         public override Int32 Value
         {
             get

@@ -84,7 +84,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values
             Value = Value;
         }
 
-        [NodePropertyPin(NodePinDirection.In, false)]
+        [NodePropertyPin(NodePinDirection.Auto, false)]
         public String Value
         {
             get

@@ -11,7 +11,7 @@ namespace RENVOTEC.Crawler.API.Plugins
             this.TestPin = 0;
         }
 
-        [NodePin(NodePin.NodePinDirection.OUT, false)]
+        [NodePropertyPin(NodePinDirection.Output, false)]
         public int TestPin { get; set; }
     }
 }

@@ -30,7 +30,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values {
 			}
 		}
 
-		[NodePropertyPin(NodePinDirection.InputOutput)]
+		[NodePropertyPin(NodePinDirection.Auto)]
 		public string Value {
 			get {
 				return valControl.valueMemoEdit.Text;

@@ -155,8 +155,8 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         private void CodeEditorControl_Load(object sender, EventArgs e)
         {
             string path = Application.ExecutablePath;
-            int pos = path.LastIndexOf('\\');
-            path = path.Substring(0, pos) + "\\";
+            int pos = path.LastIndexOf(Path.DirectorySeparatorChar);
+            path = path.Substring(0, pos) + Path.DirectorySeparatorChar;
 
             scriptsPath = path + "Scripts";
             DirectoryInfo appDir = new DirectoryInfo(scriptsPath);
@@ -254,7 +254,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                     System.Drawing.Point p = new System.Drawing.Point(codeScintilla.PointXFromPosition(e.Position),
                         codeScintilla.PointYFromPosition(e.Position));
                     selPoint = codeScintilla.PointToScreen(p);
-                    errorToolTipController.ShowHint(err.errorText, p);
+                    errorToolTipController.ShowHint(err.errorText, selPoint);
                     break;
                 }
             }

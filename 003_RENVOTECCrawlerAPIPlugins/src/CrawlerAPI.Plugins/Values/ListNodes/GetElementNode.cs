@@ -41,7 +41,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values.Lists
         }
 
         #region Node Properties
-        [NodePropertyPin(NodePinDirection.Out, false)]
+        [NodePropertyPin(NodePinDirection.Input, false)]
         public IList List
         {
             get
@@ -82,7 +82,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values.Lists
             }
         }
 
-        [NodePropertyPin(NodePinDirection.Out, false)]
+        [NodePropertyPin(NodePinDirection.Input, false)]
         public Int32 Index
         {
             get
@@ -94,7 +94,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values.Lists
                 selIndex = value;
                 if (listObj != null)
                 {
-                    if (selIndex > listObj.Count && listObj.Count > 0)
+                    if (selIndex >= listObj.Count && listObj.Count > 0)
                     {
                         selIndex = selIndex % listObj.Count;
                     }
@@ -110,7 +110,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values.Lists
                 }
             }
         }
-        [NodePropertyPin(NodePinDirection.Reserved, false)]
+        [NodePropertyPin(NodePinDirection.Output, false)]
         public Object Element
         {
             get

@@ -32,7 +32,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values.Lists
             this.designer.Control.BackColor = Color.DarkOrchid;
         }
         #region Node Properties
-        [NodePropertyPin(NodePinDirection.In, false)]
+        [NodePropertyPin(NodePinDirection.Auto, false)]
         public IList List
         {
             get
@@ -41,10 +41,13 @@ namespace RENVOTEC.Crawler.API.Plugins.Values.Lists
             }
             set
             {
+                list = value;
+                if (list != null)
+                    listItemType = ListItemType;
             }
 
         }
-        [NodePropertyPin(NodePinDirection.Out, false)]
+        [NodePropertyPin(NodePinDirection.Input, false)]
         public Object Item
         {
             get
@@ -96,7 +99,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values.Lists
                 }
             }
         }
-        [NodePropertyPin(NodePinDirection.Out, false)]
+        [NodePropertyPin(NodePinDirection.Input, false)]
         public Int32 Index
         {
             get
@@ -108,7 +111,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values.Lists
                 index = value;
             }
         }
-        [NodePropertyPin(NodePinDirection.In, false)]
+        [NodePropertyPin(NodePinDirection.Output, false)]
         public Type ListItemType
         {
             get

@@ -77,7 +77,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Events
             if (inPropConns.ContainsKey(name))
             {
                 NodeConnectionProperty connection = inPropConns[name];
-                currValue = Utils.Null.BoolFromDBNull(connection.sourcePropInfo.GetValue(connection.source));
+                currValue = API.Utils.Null.BoolFromDBNull(connection.sourcePropInfo.GetValue(connection.source));
             }
         }
 

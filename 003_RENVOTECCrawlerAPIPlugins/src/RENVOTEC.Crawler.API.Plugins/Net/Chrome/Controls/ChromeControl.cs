@@ -1,0 +1,21 @@
+using System.Windows.Forms;
+using Skybound.Gecko;
+
+namespace RENVOTEC.Crawler.API.Plugins.Net.Chrome.Controls
+{
+    /// <summary>
+    /// The browser of a Chrome node.
+    /// </summary>
+    public class ChromeControl : UserControl
+    {
+        internal ChromeNode node;
+        internal GeckoWebBrowser webBrowser = new GeckoWebBrowser { Dock = DockStyle.Fill };
+
+        public ChromeControl(ChromeNode node)
+        {
+            this.node = node;
+            Dock = DockStyle.Fill;
+            Controls.Add(webBrowser);
+        }
+    }
+}

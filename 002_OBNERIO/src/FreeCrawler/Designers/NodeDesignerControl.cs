@@ -1044,7 +1044,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 ProgramDesignerControl pdc = ((NodeDesigner)this.node.designer).programDesignerControl;
                 if (pdc.connSourcePin != null)
                 {
-                    Point oPoint = e.Location;
+                    Point oPoint = PointToClient(Cursor.Position); // Mono reports a captured release over another control at a wrong Y
                     oPoint.X += this.Left;
                     oPoint.Y += this.Top;
                     pdc.NodesControlMouseUp(new MouseEventArgs(e.Button, e.Clicks, oPoint.X, oPoint.Y, e.Delta));

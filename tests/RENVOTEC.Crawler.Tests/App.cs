@@ -30,6 +30,11 @@ namespace RENVOTEC.Crawler.Tests
             ProjectCompiler.ReferencesPath = Dir;
         }
 
+        internal static PluginManager PluginManager
+        {
+            get { return Program.plugMan; }
+        }
+
         /// <summary>Removes what a run of the main window leaves in the output folder.</summary>
         internal static void Clean()
         {

@@ -4,9 +4,23 @@ using System.Data;
 
 namespace RENVOTEC.Crawler.API.Data
 {
+    [Serializable]
     public class SettDataSet : DataSet
     {
         public SettDataSet()
+        {
+            InitClass();
+        }
+
+        // a project's settings travel with it when its AppDomain is rebuilt: the typed tables, then the serialized rows
+        protected SettDataSet(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+            : base(info, context, false)
+        {
+            InitClass();
+            GetSerializationData(info, context);
+        }
+
+        void InitClass()
         {
             DataSetName = "SettDataSet";
             Tables.Add(SettingsSet = new SettingsSetDataTable());
@@ -14,15 +28,9 @@ namespace RENVOTEC.Crawler.API.Data
             Relations.Add("Sett", SettingsSet.Columns["ID"], Settings.Columns["SetID"]);
         }
 
-        // a project's settings travel with it when its AppDomain is rebuilt
-        protected SettDataSet(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
-            : base(info, context)
-        {
-        }
+        public SettingsSetDataTable SettingsSet { get; private set; }
 
-        public SettingsSetDataTable SettingsSet { get; }
-
-        public SettingsDataTable Settings { get; }
+        public SettingsDataTable Settings { get; private set; }
 
         public class SettingsSetDataTable : DataTable
         {

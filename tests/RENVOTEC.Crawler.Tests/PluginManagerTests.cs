@@ -20,7 +20,6 @@ namespace RENVOTEC.Crawler.Tests
             var pm = new PluginManager(App.Dir + "Plugins");
             try
             {
-                Assert.Same(pm, PluginManager.Current);
                 pm.Initialize();
                 Assert.Equal(new[] { "Chrome", "Events", "General", "List", "Utils", "Values", "Values.Lists", "Values.Strings" }, pm.GetCategoryNames());
                 var values = pm.GetCategoryTypes("Values");

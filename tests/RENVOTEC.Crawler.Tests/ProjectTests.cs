@@ -28,7 +28,7 @@ namespace RENVOTEC.Crawler.Tests
 
         internal static Node AddNode(ApiProgram prog, string type, int x)
         {
-            var info = PluginManager.Current.FindNodeInfo("RENVOTEC.Crawler.API.Plugins." + type);
+            var info = PluginManager.Current.FindNodeInfo("RENVOTEC.Crawler.API." + type);
             var n = (Node)info.NodeType.GetConstructor(new[] { typeof(ApiProgram) }).Invoke(new object[] { prog });
             n.id = prog.GetNewNodeID();
             n.designerData.bounds.Location = new System.Drawing.Point(x, 20);
@@ -108,10 +108,11 @@ namespace RENVOTEC.Crawler.Tests
                 Add(pdc, "addScriptBarButtonItem").data = Script;
             }
             ApiProgram p1 = project.Programs[0];
-            Node asStr = AddNode(p1, "Values.AsStringNode", 10);
-            Node sw = AddNode(p1, "Values.SwitchStringNode", 200);
-            Node change = AddNode(project.Programs[1], "Events.ChangeBooleanValue", 30);
+            Node asStr = AddNode(p1, "Plugins.Values.AsStringNode", 10);
+            Node sw = AddNode(p1, "Plugins.Values.SwitchStringNode", 200);
+            Node change = AddNode(project.Programs[1], "Plugins.Events.ChangeBooleanValue", 30);
             change.GetType().GetProperty("TrueOnly").SetValue(change, false);
+            ((API.Model.Core.ProgramNode)AddNode(p1, "Model.Core.ProgramNode", 400)).ProgramID = project.Programs[1].id;
             Wire(p1, asStr, "ValueString", sw, "Value1");
             asStr.GetType().GetProperty("Value").SetValue(asStr, "abc");
             project.SaveToFile(file);
@@ -128,6 +129,8 @@ namespace RENVOTEC.Crawler.Tests
                     b.Select(n => n.GetType().FullName + n.id + n.Name + n.designerData.bounds));
             }
             Assert.Equal(false, Prop(loaded.Programs[1].nodes[0], "TrueOnly"));
+            var pn = (API.Model.Core.ProgramNode)loaded.Programs[0].nodes[2];
+            Assert.Same(loaded.Programs[1], pn.myProgram); // ProgramID: found once its program is read
             ApiProgram l1 = loaded.Programs[0];
             var wire = (NodeConnectionProperty)Assert.Single(l1.connections.Values);
             Assert.Equal("0ValueString1Value1", "" + wire.source.id + wire.sourcePropInfo.Name + wire.target.id + wire.targetPropInfo.Name);

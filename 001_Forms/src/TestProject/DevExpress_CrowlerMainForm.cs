@@ -325,7 +325,9 @@ namespace RENVOTEC.Crawler.Forms {
         private void MainXtraForm_KeyDown(object sender, KeyEventArgs e) {
             if (!e.Control && !e.Alt && !e.Shift) {
                 if (this.ActiveControl != null) {
-                    if (!this.ActiveControl.Name.StartsWith("filter")) { //disallow closing the form whlw csc node filter is active
+                    Control active = this.ActiveControl; // the focused control lies inside the MDI child and its user controls
+                    while (active is ContainerControl && ((ContainerControl)active).ActiveControl != null) active = ((ContainerControl)active).ActiveControl;
+                    if (!active.Name.StartsWith("filter")) { //disallow closing the form whlw csc node filter is active
                         if (e.KeyCode == Keys.Escape) {
                             Close();
                         }

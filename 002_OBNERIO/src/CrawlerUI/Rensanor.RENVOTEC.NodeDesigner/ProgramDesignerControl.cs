@@ -351,7 +351,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
 
                 doRectSelect = false;
 
-                OnSelectionChanged();
+                NodeSelectionChanged(); // also enables Delete for the new selection
                 programNodesControl.overlayControl.Visible = false;
                 programNodesControl.Invalidate(true);
             }
@@ -1049,7 +1049,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 
                 
                 
-                OnSelectionChanged();
+                NodeSelectionChanged(); // also enables Delete for the new selection
 
                 this.Invalidate(true);
             }

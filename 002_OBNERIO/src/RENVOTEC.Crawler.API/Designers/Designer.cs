@@ -58,6 +58,7 @@ namespace RENVOTEC.Crawler.API.Designers
             if (node.program.designer == null) // the program's designer is gone once its tab was closed
                 node.program.designer = new ProgramDesigner(node.program);
             control = CreateNodeControl(node);
+            control.Bounds = node.designerData.bounds; // the node's own size, before a container lays out its inner controls
         }
 
         protected virtual NodeDesignerControl CreateNodeControl(Node node)

@@ -1142,7 +1142,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 ndcontrol.lockSize = ninfo.lockSize;
                 ndcontrol.lockWidth = ninfo.lockWidth;
                 ndcontrol.lockHeight = ninfo.lockHeight;
-                selectedNodes.Clear();
+                DeselectAll(); // as a drop from the Nodes panel does: the nodes selected before lose their mark too
                 selectedNodes.Add(n);
                 NodeSelectionChanged();
                 programNodesControl.Invalidate(true);

@@ -351,7 +351,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
 
                 doRectSelect = false;
 
-                OnSelectionChanged();
+                NodeSelectionChanged(); // also enables Delete for the new selection
                 programNodesControl.overlayControl.Visible = false;
                 programNodesControl.Invalidate(true);
             }
@@ -1049,7 +1049,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 
                 
                 
-                OnSelectionChanged();
+                NodeSelectionChanged(); // also enables Delete for the new selection
 
                 this.Invalidate(true);
             }
@@ -1142,7 +1142,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 ndcontrol.lockSize = ninfo.lockSize;
                 ndcontrol.lockWidth = ninfo.lockWidth;
                 ndcontrol.lockHeight = ninfo.lockHeight;
-                selectedNodes.Clear();
+                DeselectAll(); // as a drop from the Nodes panel does: the nodes selected before lose their mark too
                 selectedNodes.Add(n);
                 NodeSelectionChanged();
                 programNodesControl.Invalidate(true);

@@ -578,6 +578,7 @@ namespace RENVOTEC.Crawler.Forms {
                     DevExpress.XtraTab.XtraTabPage delTab = this.regexXtraTabControl.SelectedTabPage;
                     this.regexXtraTabControl.TabPages.Remove(delTab);
                     delTab.Dispose();
+                    SaveRegexTools(); // as Add does, else the removed tab comes back at the next start
                 }
             }
         }

@@ -52,6 +52,22 @@ namespace DevExpress.XtraTab
 
         public Padding ImagePadding { get; set; }
 
+        /// <summary>Repaints the page and, when asked, every control on it at any depth (Mono's reaches only the direct children).</summary>
+        public new void Invalidate(bool invalidateChildren)
+        {
+            base.Invalidate(invalidateChildren);
+            if (invalidateChildren) InvalidateAll(this);
+        }
+
+        static void InvalidateAll(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                c.Invalidate();
+                InvalidateAll(c);
+            }
+        }
+
         void UpdateImages()
         {
             XtraTabControl owner = Parent as XtraTabControl;

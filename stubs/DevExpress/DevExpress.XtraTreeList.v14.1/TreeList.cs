@@ -22,7 +22,7 @@ namespace DevExpress.XtraTreeList
         TreeListNode focused, downNode;
         BorderStyles borderStyle;
         Color back = Color.Empty, fore = Color.Empty;
-        int nextId;
+        int nextId, unboundLoads;
         bool inSelect;
 
         public TreeList()
@@ -123,7 +123,7 @@ namespace DevExpress.XtraTreeList
         {
             TreeListNode n = new TreeListNode(this, values, null) { Tag = tag, id = nextId++ };
             (parentNode != null ? parentNode.node.Nodes : base.Nodes).Add(n.node);
-            if (focused == null) FocusedNode = n; // the first node gets the focus
+            if (focused == null && unboundLoads == 0) FocusedNode = n; // the first node gets the focus (after a load: EndUnboundLoad)
             return n;
         }
 
@@ -137,14 +137,17 @@ namespace DevExpress.XtraTreeList
 
         public void BeginUnboundLoad()
         {
+            unboundLoads++;
             BeginUpdate();
         }
 
         public void EndUnboundLoad()
         {
+            unboundLoads--;
             EndUpdate();
             SyncLayout();
             ValidateFocus();
+            if (focused == null && unboundLoads == 0 && base.Nodes.Count > 0) FocusedNode = TreeListNode.Of(base.Nodes[0]);
         }
 
         public void DeleteNode(TreeListNode node)

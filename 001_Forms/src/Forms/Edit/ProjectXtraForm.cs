@@ -34,6 +34,7 @@ namespace RENVOTEC.Crawler.Forms.Edit
 
             nameTextEdit.Text = project.Name;
             
+            InitProject(); // before Project is set: its setter reads the explorer's checks from the settings
             projectDesignerControl.Project = project;
             explorerControl = projectDesignerControl;
             projectDesignerControl.Visible = false;
@@ -45,8 +46,6 @@ namespace RENVOTEC.Crawler.Forms.Edit
             Program.mainForm.nodesTreePanel.Visible = false;
 
             project.RootProjectItem.Changed += new ListEx<ProjectItem>.ListExItemEventHandler(RootProjectItem_Changed);
-
-            InitProject();
         }
 
         public ProjectXtraForm(Project project)
@@ -57,6 +56,7 @@ namespace RENVOTEC.Crawler.Forms.Edit
             Text = project.Name;
 
             nameTextEdit.Text = project.Name;
+            InitProject(); // before Project is set: its setter reads the explorer's checks from the settings
             projectDesignerControl.Project = project;
             explorerControl = projectDesignerControl;
             projectDesignerControl.Visible = false;
@@ -68,8 +68,6 @@ namespace RENVOTEC.Crawler.Forms.Edit
             Program.mainForm.nodesTreePanel.Visible = false;
 
             project.RootProjectItem.Changed += new ListEx<ProjectItem>.ListExItemEventHandler(RootProjectItem_Changed);
-            
-            InitProject();
         }
 
         private void InitProject()

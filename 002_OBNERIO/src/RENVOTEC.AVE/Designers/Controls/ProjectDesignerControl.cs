@@ -63,8 +63,10 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
 
                     if (project.externalSettings != null)
                     {                        
+                        // read both first: checking Edit raises CheckedChanged, which writes both values back
+                        bool propertyGrid = bool.Parse(project.externalSettings.GetSett("ProjectDesigner", "EnablePropertyGrid", "True"));
                         EnableEdit = enableEditBarCheckItem.Checked = bool.Parse(project.externalSettings.GetSett("ProjectDesigner", "EditEnable", "True"));
-                        enableProperyGridBarCheckItem.Checked = bool.Parse(project.externalSettings.GetSett("ProjectDesigner", "EnablePropertyGrid", "True"));
+                        enableProperyGridBarCheckItem.Checked = propertyGrid;
                     }
                 }
                 explorerTreeList.EndUnboundLoad();

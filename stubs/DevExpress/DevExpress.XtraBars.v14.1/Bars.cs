@@ -536,7 +536,7 @@ namespace DevExpress.XtraBars
 
         /// <summary>
         /// Reads key presses before any control does: the innermost manager whose Form contains the focus
-        /// (or whose Form is the active window) and has an enabled item with that shortcut clicks the item.
+        /// (or whose Form is the active window, or a shown form when nothing has the focus) and has an enabled item with that shortcut clicks the item.
         /// </summary>
         class ShortcutFilter : IMessageFilter
         {
@@ -562,7 +562,7 @@ namespace DevExpress.XtraBars
                     int depth = -1;
                     if (focus != null && (f == focus || f.Contains(focus)))
                         for (Control c = f; c != null; c = c.Parent) depth++;
-                    else if (f is Form && System.Windows.Forms.Form.ActiveForm == f) depth = 0;
+                    else if (f is Form && (System.Windows.Forms.Form.ActiveForm == f || focus == null && f.Visible)) depth = 0; // no focus at all (no window manager): a shown form
                     if (depth <= bestDepth) continue;
                     BarItem item = manager.FindShortcut(keys);
                     if (item != null)

@@ -145,7 +145,9 @@ namespace RENVOTEC.Crawler.Tests
 
                 Win.Click(form, "fileCloseBarButtonItem");
                 Assert.True(pf.IsDisposed);
-                Assert.Single(form.MdiChildren);
+                Win.Click(form, "fileCloseBarButtonItem");
+                Assert.Empty(form.MdiChildren);
+                Assert.False(App.Get<BarItem>(form, "fileSaveBarButtonItem").Enabled || App.Get<BarItem>(form, "fileCloseBarButtonItem").Enabled);
 
                 App.Get<OpenFileDialog>(form, "projectOpenFileDialog").FileName = other;
                 Win.Answer(DialogResult.OK);
@@ -153,6 +155,7 @@ namespace RENVOTEC.Crawler.Tests
                 pf = (ProjectXtraForm)form.ActiveMdiChild;
                 Assert.Equal("_t1", pf.project.Name);
                 Assert.Equal(other, pf.filePath);
+                Assert.True(App.Get<BarItem>(form, "fileSaveBarButtonItem").Enabled);
             });
             File.Delete(path);
             File.Delete(other);

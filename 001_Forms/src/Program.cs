@@ -35,6 +35,7 @@ namespace RENVOTEC.Crawler
             plugMan = new PluginManager(exePath + "Plugins");
             plugMan.ReferencesPath = exePath;
             plugMan.Initialize();
+            plugMan.RegisterNamespace("RENVOTEC.Crawler.API.Model.Core"); // the API's own node types, for the Nodes panel
             ProjectCompiler.ReferencesPath = exePath;
 
             mainForm = new MainXtraForm();

@@ -27,6 +27,7 @@ namespace RENVOTEC.Crawler.Tests
             Program.plugMan = new PluginManager(Dir + "Plugins");
             Program.plugMan.ReferencesPath = Dir;
             Program.plugMan.Initialize();
+            Program.plugMan.RegisterNamespace("RENVOTEC.Crawler.API.Model.Core");
             ProjectCompiler.ReferencesPath = Dir;
         }
 

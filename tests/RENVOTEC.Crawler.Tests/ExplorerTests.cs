@@ -66,6 +66,7 @@ namespace RENVOTEC.Crawler.Tests
                 ProjectItem program = folder.Items.Single();
                 Assert.Equal(ItemType.Program, program.Type);
                 Assert.Contains((API.Model.Program)program.ProjectObject, pf.project.Programs);
+                Assert.Equal(program.Name, ((API.Model.Program)program.ProjectObject).Name);
                 Assert.Same(program, SelectedPage(pf).Tag);
 
                 Win.Click(explorer, "addScriptBarButtonItem");

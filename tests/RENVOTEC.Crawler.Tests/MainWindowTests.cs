@@ -222,6 +222,7 @@ namespace RENVOTEC.Crawler.Tests
                 var filter = App.Get<TextEdit>(form, "nodeFilterTextEdit");
                 Func<string[]> shown = () => form.nodesTreeList.Nodes.SelectMany(c => c.Nodes).Select(n => (string)n.GetValue("Name")).ToArray();
                 int all = shown().Length;
+                Assert.Contains("Program", shown()); // Core > Program from the API beside the plugin's types
                 filter.Text = "chan";
                 Assert.Equal(5, shown().Length);
                 Assert.All(shown(), name => Assert.StartsWith("Change (", name));

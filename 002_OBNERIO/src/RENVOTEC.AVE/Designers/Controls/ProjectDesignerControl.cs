@@ -243,10 +243,10 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                     newPi.Type = ProjectItem.ProjectItemType.Program;
                     Program newPrg = new Program(project);
                     newPrg.id = project.GetNewProgramID();
-                    newPi.Name = "Program " + newPrg.id;
                     project.programs.Add(newPrg);
                     newPi.projectObjectID = newPrg.id;
                     newPi.projectObject = newPrg;
+                    newPi.Name = "Program " + newPrg.id; // once the item holds its program, which takes the name too
                     parent.Items.Add(newPi);
                     OnOpenItem(newPi);
                     explorerTreeList.FocusedNode = parentNode;

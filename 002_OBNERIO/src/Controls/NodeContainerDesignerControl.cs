@@ -49,6 +49,13 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 desContainer.Size = new System.Drawing.Size(ClientRectangle.Width - contPadding.Horizontal, ClientRectangle.Height - contPadding.Vertical);
             }
         }
+        // Mono clamps the container's negative size while this control is still empty, which spoils its anchoring: lay it out again on resize
+        protected override void OnResize(System.EventArgs e)
+        {
+            base.OnResize(e);
+            if (desContainer != null)
+                ContainerPadding = contPadding;
+        }
         /// <summary>
         /// Inits the control.
         /// </summary>

@@ -32,7 +32,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Utils {
             set {
                 if (value == true) {
                     if (result != true) {
-                        result = true;
+                        result = toggleState = true; // keep the toggle state with the result, else the next toggle repeats it
                         NotifyPropertyChange("Result");
                     }
                 }
@@ -47,7 +47,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Utils {
             set {
                 if (value == true) {
                     if (result != false) {
-                        result = false;
+                        result = toggleState = false;
                         NotifyPropertyChange("Result");
                     }
                 }

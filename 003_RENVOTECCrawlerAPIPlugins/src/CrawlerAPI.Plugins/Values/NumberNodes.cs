@@ -9,9 +9,9 @@ using DevExpress.XtraEditors.Controls;
 namespace RENVOTEC.Crawler.API.Plugins.Values
 {
     [NodeInfo("Number (Float)", typeof(NumberFloatNode), Category = "Values", Description = "Integer Value", DefaultWidth = 150, DefaultHeight = 60, LockHeight = true)]
-    public class NumberFloatNode : NumberNodeBase<Int32>
+    public class NumberFloatNode : NumberNodeBase<Single> // was Int32, copied from the Integer node: it rounded every value
     {
-        Int32 cvalue = 0;
+        Single cvalue = 0;
 
         public NumberFloatNode(Program program) : base(program) {}
 
@@ -27,11 +27,11 @@ namespace RENVOTEC.Crawler.API.Plugins.Values
         protected override void OnValueChanged()
         {
             base.OnValueChanged();
-            Value = Convert.ToInt32(valControl.valueSpinEdit.Value);
+            Value = Convert.ToSingle(valControl.valueSpinEdit.Value);
         }
         
         [NodePropertyPin(NodePinDirection.Auto, false)]
-        public override Int32 Value
+        public override Single Value
         {
             get
             {

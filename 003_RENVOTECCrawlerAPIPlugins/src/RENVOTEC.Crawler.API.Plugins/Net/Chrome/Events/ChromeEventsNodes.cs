@@ -192,7 +192,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Events
 
         public override bool CompareValueChanged(object val)
         { 
-            return (currValue != val);
+            return !Equals(currValue, val); // != compared the boxes, so every push of an equal value fired
         }
     }
     #endregion

@@ -17,11 +17,11 @@ namespace RENVOTEC.Crawler.API.Plugins.Values.Strings {
         void Update() {
             if ((by.Length > 0) && (cvalue.Length > 0)) {
                 values = cvalue.Split(by.ToCharArray());
-                NotifyPropertyChange("Values");
             }
             else {
                 values = new string[] { cvalue };
             }
+            NotifyPropertyChange("Values"); // was told only when split, so a cleared value never reached the wires
         }
 
         [NodePropertyPin(NodePinDirection.Input)]

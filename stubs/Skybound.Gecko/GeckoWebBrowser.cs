@@ -20,6 +20,8 @@ namespace Skybound.Gecko
         public GeckoDocument Document { get; private set; } = new GeckoDocument("");
         public GeckoWindow Window { get; } = new GeckoWindow();
 
+        public event EventHandler DocumentCompleted;
+
         public void Navigate(string url)
         {
             Uri uri;
@@ -53,6 +55,7 @@ namespace Skybound.Gecko
             }
             Document = new GeckoDocument(html);
             view.Text = html;
+            DocumentCompleted?.Invoke(this, EventArgs.Empty);
         }
     }
 

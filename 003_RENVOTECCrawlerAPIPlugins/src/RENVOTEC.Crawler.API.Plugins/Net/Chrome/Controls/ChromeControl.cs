@@ -1,10 +1,11 @@
+using System;
 using System.Windows.Forms;
 using Skybound.Gecko;
 
 namespace RENVOTEC.Crawler.API.Plugins.Net.Chrome.Controls
 {
     /// <summary>
-    /// The browser of a Chrome node.
+    /// The browser of a Chrome node: tells the node when its page is loaded.
     /// </summary>
     public class ChromeControl : UserControl
     {
@@ -16,6 +17,12 @@ namespace RENVOTEC.Crawler.API.Plugins.Net.Chrome.Controls
             this.node = node;
             Dock = DockStyle.Fill;
             Controls.Add(webBrowser);
+            webBrowser.DocumentCompleted += webBrowser_DocumentCompleted;
+        }
+
+        void webBrowser_DocumentCompleted(object sender, EventArgs e)
+        {
+            node.docLoaded = true;
         }
     }
 }

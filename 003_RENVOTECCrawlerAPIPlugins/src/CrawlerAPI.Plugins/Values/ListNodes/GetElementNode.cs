@@ -35,7 +35,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values.Lists
             }
             else
             {
-                pin.PinType = listObj.GetType().GetElementType();
+                pin.PinType = listObj.GetType().GetElementType() ?? listObj.GetType().GetGenericArguments().Single(); // a List<T> has no element type: its pin became null
             }
             cntr.BackColor = Color.DarkOrchid;
         }

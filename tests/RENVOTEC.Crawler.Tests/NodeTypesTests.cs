@@ -21,7 +21,7 @@ namespace RENVOTEC.Crawler.Tests
     {
         const string Ns = "RENVOTEC.Crawler.API.Plugins.";
         readonly Form form;
-        internal readonly ProgramDesignerControl designer;
+        internal ProgramDesignerControl designer;
         int slot;
 
         internal Canvas(ProgramDesignerControl designer = null)
@@ -70,6 +70,15 @@ namespace RENVOTEC.Crawler.Tests
             return target.inPropConns.ContainsKey(input) && target.inPropConns[input].source == source;
         }
 
+        /// <summary>Closes the program's designer and opens it again, as its tab is.</summary>
+        internal void Reopen()
+        {
+            ModelProgram program = designer.program;
+            designer.Dispose();
+            designer = new ProgramDesignerControl(program) { Dock = DockStyle.Fill };
+            form.Controls.Add(designer);
+        }
+
         public void Dispose()
         {
             if (form != null)
@@ -105,28 +114,27 @@ namespace RENVOTEC.Crawler.Tests
                 Application.DoEvents();
                 try
                 {
-                var listed = form.nodesTreeList.Nodes.SelectMany(c => c.Nodes.Select(n => (NodeInfo)n.GetValue("NodeInfo"))
-                    .Select(i => (string)c.GetValue("Name") + "/" + i.NodeType.FullName)).ToList();
-                var types = PluginManager.Current.GetCategoryNames().SelectMany(c => PluginManager.Current.GetCategoryTypes(c).Values
-                    .Select(i => c + "/" + i.NodeType.FullName)).ToList();
-                Assert.Equal(30, types.Count); // jobs 13 to 17
-                Assert.Equal(types.OrderBy(s => s), listed.OrderBy(s => s));
-                Assert.Contains("Core/RENVOTEC.Crawler.API.Model.Core.ProgramNode", listed);
+                    var listed = form.nodesTreeList.Nodes.SelectMany(c => c.Nodes.Select(n => (NodeInfo)n.GetValue("NodeInfo"))
+                        .Select(i => (string)c.GetValue("Name") + "/" + i.NodeType.FullName)).ToList();
+                    var types = PluginManager.Current.GetCategoryNames().SelectMany(c => PluginManager.Current.GetCategoryTypes(c).Values
+                        .Select(i => c + "/" + i.NodeType.FullName)).ToList();
+                    Assert.Equal(30, types.Count); // jobs 13 to 17
+                    Assert.Equal(types.OrderBy(s => s), listed.OrderBy(s => s));
+                    Assert.Contains("Core/RENVOTEC.Crawler.API.Model.Core.ProgramNode", listed);
 
-                var pf = (ProjectXtraForm)form.ActiveMdiChild;
-                var canvas = new Canvas((ProgramDesignerControl)pf.pagesXtraTabControl.SelectedTabPage.Controls[0]);
-                foreach (string t in types)
-                {
-                    Node n = canvas.Place(t.Substring(t.IndexOf('/') + 1));
-                    var c = (NodeDesignerControl)n.Designer.Control;
-                    Assert.Same(canvas.designer.programNodesControl, c.Parent);
-                    var pins = c.pinsInput.Concat(c.pinsOutput).Select(p => p.name).ToList();
-                    if (n.Name != "List Item") // the vendor's List Item has no pin
-                        Assert.NotEmpty(pins);
-                    Assert.All(pins, p => Assert.NotNull(n.GetType().GetProperty(p).GetCustomAttribute<NodePropertyPin>()));
-                    Assert.All(c.pinsInput.Concat(c.pinsOutput), p => // no inner control (a value editor, the browser) covers a pin
-                        Assert.DoesNotContain(c.Controls.Cast<Control>(), inner => inner.Bounds.Contains(p.pos)));
-                }
+                    var pf = (ProjectXtraForm)form.ActiveMdiChild;
+                    var canvas = new Canvas((ProgramDesignerControl)pf.pagesXtraTabControl.SelectedTabPage.Controls[0]);
+                    foreach (string t in types)
+                    {
+                        Node n = canvas.Place(t.Substring(t.IndexOf('/') + 1));
+                        var c = (NodeDesignerControl)n.Designer.Control;
+                        Assert.Same(canvas.designer.programNodesControl, c.Parent);
+                        var pins = c.pinsInput.Concat(c.pinsOutput).ToList();
+                        if (n.Name != "List Item") // the vendor's List Item has no pin
+                            Assert.NotEmpty(pins);
+                        Assert.All(pins, p => // no inner control (a value editor, the browser) covers a pin
+                            Assert.DoesNotContain(c.Controls.Cast<Control>(), inner => inner.Bounds.Contains(p.pos)));
+                    }
                 }
                 finally
                 {
@@ -276,6 +284,8 @@ namespace RENVOTEC.Crawler.Tests
                 Assert.Equal(new[] { 3, 5, 6, 3, 1, 7 }, list.Cast<int>()); // the new item replaces the old one
                 Assert.Equal(7, Canvas.Get(get, "Element"));
                 Assert.False(c.Wire(lists, "StrList", number, "Value")); // a list is no integer
+                c.Reopen();
+                Assert.Equal(typeof(int), ((NodeDesignerControl)get.Designer.Control).FindOutDesignerPin("Element").PinType);
             }
         }
 

@@ -291,6 +291,7 @@ namespace RENVOTEC.Crawler.Forms {
         }
 
         private void MainXtraForm_Load(object sender, EventArgs e) {
+            UpdateNodesTree();
             saveProjectFileDialog.InitialDirectory = Program.projectsPath;
             if (!System.IO.File.Exists("main_default_layout.xml")) dockManager.SaveToXml("main_default_layout.xml");
             if (System.IO.File.Exists(Program.exePath + "main_layout.xml")) {
@@ -304,7 +305,6 @@ namespace RENVOTEC.Crawler.Forms {
             else {
                 newProjectBarButtonItem.PerformClick();
             }
-            UpdateNodesTree(); // after the project: its constructor registers the Core nodes
             RestoreRegexTools();
         }
 

@@ -43,10 +43,7 @@ namespace RENVOTEC.Crawler.Tests
         internal static MainXtraForm Open(out ProgramDesignerControl pd)
         {
             App.Clean();
-            var form = new MainXtraForm();
-            Program.mainForm = form;
-            form.Show();
-            Application.DoEvents();
+            MainXtraForm form = Win.Start();
             pd = (ProgramDesignerControl)((ProjectXtraForm)form.ActiveMdiChild).pagesXtraTabControl.SelectedTabPage.Controls[0];
             return form;
         }

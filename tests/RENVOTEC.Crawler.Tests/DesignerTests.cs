@@ -113,20 +113,6 @@ namespace RENVOTEC.Crawler.Tests
             Mouse(c, "OnMouseDown", MouseButtons.Right, p);
         }
 
-        internal static object Get(Node n, string prop)
-        {
-            return n.GetType().GetProperty(prop).GetValue(n);
-        }
-
-        internal static void Set(Node n, string prop, object value)
-        {
-            n.GetType().GetProperty(prop).SetValue(n, value);
-        }
-
-        internal static void Click(object owner, string barItem)
-        {
-            App.Get<BarItem>(owner, barItem).PerformClick();
-        }
     }
 
     public class DesignerTests
@@ -283,14 +269,14 @@ namespace RENVOTEC.Crawler.Tests
                 Ui.Wire(b, "ValueString", c, "Value");
                 Ui.Click(a);
                 Ui.Click(b, ctrl: true);
-                Ui.Click(pd, "cutBarButtonItem"); // no question asked
+                Win.Click(pd, "cutBarButtonItem"); // no question asked
                 Assert.Equal(new[] { c }, pd.program.nodes.Values);
                 Assert.Empty(pd.program.connections);
                 Assert.Empty(c.inPropConns);
 
                 Ui.Mouse(pd.programNodesControl, "OnMouseDown", MouseButtons.Left, new Point(400, 300));
                 Ui.Mouse(pd.programNodesControl, "OnMouseUp", MouseButtons.Left, new Point(400, 300));
-                Ui.Click(pd, "pasteBarButtonItem");
+                Win.Click(pd, "pasteBarButtonItem");
                 Node a2 = pd.SelectedNodes[0], b2 = pd.SelectedNodes[1];
                 Assert.Equal(new[] { 3, 4 }, new[] { a2.id, b2.id });
                 Assert.Equal(new Point(400, 300), Ui.Ctl(a2).Location); // the copied group's corner at the paste point
@@ -300,8 +286,8 @@ namespace RENVOTEC.Crawler.Tests
                 Assert.Same(a2, wire.source);
                 Assert.Same(b2, wire.target);
                 Assert.Empty(c.inPropConns);
-                Ui.Set(a2, "Value", 7);
-                Assert.Equal("7", Ui.Get(b2, "ValueString"));
+                Canvas.Set(a2, "Value", 7);
+                Assert.Equal("7", Canvas.Get(b2, "ValueString"));
             }
             finally { Ui.Close(form); }
         }
@@ -314,7 +300,7 @@ namespace RENVOTEC.Crawler.Tests
             {
                 Node a = Ui.Place(pd, "AsString", 100, 80), b = Ui.Place(pd, "AsString", 300, 300);
                 Ui.Wire(a, "ValueString", b, "Value");
-                Ui.Click(pd, "editEnabledBarCheckItem");
+                Win.Click(pd, "editEnabledBarCheckItem");
                 Assert.True(pd.editMoveEnabled);
                 pd.programNodesControl.Refresh(); // draws the handles of the selected node's wires
                 var wire = (NodeConnectionProperty)pd.program.connections.Values.Single();
@@ -383,12 +369,12 @@ namespace RENVOTEC.Crawler.Tests
                 GridItem search = grid.SelectedGridItem.Parent.GridItems["Search"];
                 search.GetType().GetMethod("SetValue", new[] { typeof(object), typeof(string).MakeByRefType() })
                     .Invoke(search, new object[] { "x", null });
-                Assert.Equal("x", Ui.Get(r, "Search"));
+                Assert.Equal("x", Canvas.Get(r, "Search"));
 
                 Node pn = Ui.Place(pd, "Program", 200, 350);
-                Ui.Click(((ProjectXtraForm)form.ActiveMdiChild).projectDesignerControl, "addProgramBarButtonItem");
+                Win.Click(((ProjectXtraForm)form.ActiveMdiChild).projectDesignerControl, "addProgramBarButtonItem");
                 var service = new EditorService { instance = pn };
-                object id = new ProgramIDPropertyEditor().EditValue(service, service, Ui.Get(pn, "ProgramID"));
+                object id = new ProgramIDPropertyEditor().EditValue(service, service, Canvas.Get(pn, "ProgramID"));
                 Assert.Equal(new[] { "Program 1", "Program 2" }, service.listed);
                 Assert.Equal(pd.program.project.Programs[1].ID, id);
             }

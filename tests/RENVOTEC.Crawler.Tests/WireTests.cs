@@ -13,21 +13,21 @@ namespace RENVOTEC.Crawler.Tests
             try
             {
                 Node s = Ui.Place(pd, "AsString", 100, 80), r = Ui.Place(pd, "SplitReplace", 100, 250);
-                Ui.Set(r, "Search", "e");
-                Ui.Set(r, "Replace", "3");
-                Ui.Set(s, "Value", "tree");
+                Canvas.Set(r, "Search", "e");
+                Canvas.Set(r, "Replace", "3");
+                Canvas.Set(s, "Value", "tree");
                 Ui.Wire(s, "ValueString", r, "Source");
-                Assert.Equal("tree", Ui.Get(r, "Source"));
-                Assert.Equal("tr33", Ui.Get(r, "Result"));
-                Ui.Set(s, "Value", 42);
-                Assert.Equal("42", Ui.Get(r, "Source"));
-                Ui.Set(s, "Value", "green");
-                Assert.Equal("gr33n", Ui.Get(r, "Result"));
+                Assert.Equal("tree", Canvas.Get(r, "Source"));
+                Assert.Equal("tr33", Canvas.Get(r, "Result"));
+                Canvas.Set(s, "Value", 42);
+                Assert.Equal("42", Canvas.Get(r, "Source"));
+                Canvas.Set(s, "Value", "green");
+                Assert.Equal("gr33n", Canvas.Get(r, "Result"));
 
                 Ui.Unwire(r, "Source", output: false);
                 Assert.Empty(pd.program.connections);
-                Ui.Set(s, "Value", "leaf");
-                Assert.Equal("green", Ui.Get(r, "Source"));
+                Canvas.Set(s, "Value", "leaf");
+                Assert.Equal("green", Canvas.Get(r, "Source"));
             }
             finally { Ui.Close(form); }
         }
@@ -40,7 +40,7 @@ namespace RENVOTEC.Crawler.Tests
             {
                 Node a = Ui.Place(pd, "AsString", 100, 80), b = Ui.Place(pd, "AsString", 300, 80),
                     r = Ui.Place(pd, "SplitReplace", 200, 250), ch = Ui.Place(pd, "Change (Integer)", 450, 250);
-                Ui.Set(r, "Search", "e");
+                Canvas.Set(r, "Search", "e");
                 Ui.Wire(r, "Result", ch, "Value"); // String to Int32
                 Ui.Wire(a, "ValueString", a, "Value"); // onto its own node
                 Assert.Empty(pd.program.connections);
@@ -50,12 +50,12 @@ namespace RENVOTEC.Crawler.Tests
                 var wire = (NodeConnectionProperty)pd.program.connections.Values.Single();
                 Assert.Same(b, wire.source);
                 Assert.Empty(a.outPropConns["ValueString"]);
-                Ui.Set(a, "Value", "x");
-                Ui.Set(b, "Value", "y");
-                Assert.Equal("y", Ui.Get(r, "Source"));
+                Canvas.Set(a, "Value", "x");
+                Canvas.Set(b, "Value", "y");
+                Assert.Equal("y", Canvas.Get(r, "Source"));
 
                 Ui.Wire(b, "ValueString", a, "Value");
-                Assert.Equal("y", Ui.Get(a, "ValueString"));
+                Assert.Equal("y", Canvas.Get(a, "ValueString"));
                 Ui.Unwire(b, "ValueString", output: true); // drops every wire that leaves the pin
                 Assert.Empty(pd.program.connections);
                 Assert.Empty(a.inPropConns);

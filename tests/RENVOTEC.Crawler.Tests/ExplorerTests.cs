@@ -106,6 +106,15 @@ namespace RENVOTEC.Crawler.Tests
                 Assert.False(edit.Valid);
                 Assert.Equal("Crawl", program.Name);
 
+                tree.FocusedNode = tree.Nodes[0];
+                Win.Click(explorer, "addFolderBarButtonItem");
+                ProjectItem folder = pf.project.RootProjectItem.Items.Last();
+                tree.ShowEditor();
+                tree.Controls.OfType<TextBox>().Single().Text = "Pages";
+                Win.Click(explorer, "addFolderBarButtonItem"); // the focus moves on: the editor closes, keeping its text
+                Assert.Equal("Pages", folder.Name);
+                Assert.Equal("New Folder", folder.Items.Single().Name);
+
                 Win.Click(explorer, "enableEditBarCheckItem");
                 Assert.False(tree.OptionsBehavior.Editable);
             });
@@ -118,17 +127,24 @@ namespace RENVOTEC.Crawler.Tests
             {
                 ProjectItem program = pf.project.RootProjectItem.Items[0];
                 var prog = (API.Model.Program)program.ProjectObject;
+                Win.Click(explorer, "addProgramBarButtonItem");
+                ProjectItem later = pf.project.RootProjectItem.Items[1];
                 tree.FocusedNode = Node(tree, program);
                 Win.Answer(DialogResult.No);
                 Win.Click(explorer, "deleteBarButtonItem");
                 Assert.Contains(program, pf.project.RootProjectItem.Items);
 
                 Win.Answer(DialogResult.Yes);
-                Win.Click(explorer, "deleteBarButtonItem");
-                Assert.Empty(pf.project.RootProjectItem.Items);
+                Win.Click(explorer, "deleteBarButtonItem"); // while the later program's tab is selected
+                Assert.Same(later, pf.project.RootProjectItem.Items.Single());
                 Assert.DoesNotContain(prog, pf.project.Programs);
-                Assert.Empty(tree.Nodes[0].Nodes);
                 Assert.DoesNotContain(pf.pagesXtraTabControl.TabPages, page => page.Tag == program);
+                Assert.Same(later, SelectedPage(pf).Tag);
+
+                Win.Answer(DialogResult.Yes);
+                Win.Click(explorer, "deleteBarButtonItem"); // the focus went to the sibling
+                Assert.Empty(pf.project.RootProjectItem.Items);
+                Assert.Empty(tree.Nodes[0].Nodes);
                 Assert.Same(tree.Nodes[0], tree.FocusedNode);
                 Assert.False(App.Get<BarItem>(explorer, "deleteBarButtonItem").Enabled);
             });

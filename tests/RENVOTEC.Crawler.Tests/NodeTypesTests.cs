@@ -154,6 +154,9 @@ namespace RENVOTEC.Crawler.Tests
                 Assert.True(c.Wire(integer, "Value", asString, "Value"));
                 Assert.True(c.Wire(asString, "ValueString", str, "Value"));
                 Assert.True(c.Wire(str, "Value", text, "Value"));
+                var memo = App.Get<TextBox>(App.Get<object>(text, "valControl"), "valueMemoEdit"); // a wired value shows light on grey
+                Assert.Equal(Color.White, memo.ForeColor);
+                Assert.NotEqual(Color.White, memo.BackColor);
                 Assert.Equal("0", Canvas.Get(text, "Value"));
                 Canvas.Set(integer, "Value", 42);
                 Assert.Equal("42", Canvas.Get(str, "Value"));

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
@@ -38,6 +39,13 @@ namespace DevExpress.XtraEditors
         {
             get { return Text; }
             set { Text = Convert.ToString(value); }
+        }
+
+        /// <summary>One value with the appearance's back colour, as in DevExpress (which applies it).</summary>
+        public override Color BackColor
+        {
+            get { return base.BackColor; }
+            set { if (properties != null && value != properties.Appearance.BackColor) properties.Appearance.BackColor = value; else base.BackColor = value; }
         }
 
         /// <summary>The component (e.g. a LayoutControl) that supplies the look; only stored.</summary>

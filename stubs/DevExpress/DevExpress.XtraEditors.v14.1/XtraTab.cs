@@ -213,6 +213,11 @@ namespace DevExpress.XtraTab
             CheckSelection();
         }
 
+        protected override void OnEnter(EventArgs e)
+        {
+            if (SelectedIndex < TabCount) base.OnEnter(e); // Mono moves the focus here from a removed page before it mends the selected index
+        }
+
         protected override void OnControlAdded(ControlEventArgs e)
         {
             base.OnControlAdded(e);
@@ -224,8 +229,9 @@ namespace DevExpress.XtraTab
         protected override void OnControlRemoved(ControlEventArgs e)
         {
             base.OnControlRemoved(e);
-            UpdateImages();
-            if (IsHandleCreated) BeginInvoke((MethodInvoker)CheckSelection);
+            // after Mono's TabControl has mended its selected index (a page image set before it reads a page that is gone)
+            if (IsHandleCreated) BeginInvoke((MethodInvoker)delegate { UpdateImages(); CheckSelection(); });
+            else UpdateImages();
         }
 
         public void BeginInit()

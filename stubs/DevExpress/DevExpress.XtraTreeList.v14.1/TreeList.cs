@@ -281,6 +281,7 @@ namespace DevExpress.XtraTreeList
         void SetFocused(TreeListNode node)
         {
             if (node == focused) return;
+            if (focused != null && focused.node.IsEditing) focused.node.EndEdit(false); // the editor closes, keeping its text, before the focus moves
             TreeListNode old = focused;
             focused = node;
             Invalidate();
@@ -382,10 +383,11 @@ namespace DevExpress.XtraTreeList
             return t.Bounds.X - (ImageList != null ? ImageList.ImageSize.Width + 3 : 0);
         }
 
-        /// <summary>A press on a row focuses its node first (a press on the focused node of an Editable tree opens the editor after the double-click time).</summary>
+        /// <summary>A press takes the focus and focuses its row's node first (a press on the focused node of an Editable tree opens the editor after the double-click time).</summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
             editTimer.Stop();
+            Focus();
             TreeListHitInfo hi = CalcHitInfo(e.Location);
             bool wasFocused = hi.Node != null && hi.Node == focused;
             downNode = hi.Node;

@@ -25,6 +25,17 @@ namespace RENVOTEC.Crawler
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // the host's default for an exception in a UI handler, as .NET Framework has it (Mono would end Application.Run):
+            // Quit (Abort) exits. Mono's dialog calls Application.Exit itself, and there disposing the project windows with the
+            // main window fails while the dialog is up: they are closed first, as .NET closes MDI children.
+            Application.ThreadException += (s, e) =>
+            {
+                FormClosingEventHandler closeChildren = (f, c) => { foreach (Form child in mainForm.MdiChildren) child.Close(); };
+                mainForm.FormClosing += closeChildren;
+                using (ThreadExceptionDialog dialog = new ThreadExceptionDialog(e.Exception))
+                    if (dialog.ShowDialog() == DialogResult.Abort) Application.Exit();
+                mainForm.FormClosing -= closeChildren;
+            };
 
             projectsPath = Path.GetDirectoryName(Application.ExecutablePath);
             exePath = projectsPath + Path.DirectorySeparatorChar;

@@ -21,7 +21,7 @@ namespace RENVOTEC.Crawler.Tests
         [Fact]
         public void ChromeNodesReadThePageTheChromeLoaded()
         {
-            string file = Path.Combine(Path.GetTempPath(), "renvotec_chrome_test.html");
+            string file = Path.Combine(Path.GetTempPath(), "renvotec_chrome_test.html"), second = Path.Combine(Path.GetTempPath(), "renvotec_chrome_test2.html");
             File.WriteAllText(file, Page);
             try
             {
@@ -73,11 +73,20 @@ namespace RENVOTEC.Crawler.Tests
                     object window = browser.GetType().GetProperty("Window").GetValue(browser);
                     object script = window.GetType().GetMethod("CreateScriptObject").Invoke(window, null); // the page's script object
                     Assert.Equal("document.title = 'x';", script.GetType().GetProperty("LastCode").GetValue(script));
+
+                    File.WriteAllText(second, "<html><body><ul id=\"nothing\"><li class=\"item other\" title=\"second\">A</li></ul></body></html>");
+                    Canvas.Set(get, "Index", 0);
+                    Canvas.Set(js, "Code", "document.title = 'y';");
+                    Canvas.Set(chrome, "URL", new Uri(second).AbsoluteUri); // the wired nodes read the second page
+                    Assert.Equal("UL", Canvas.Get(element, "TagName"));
+                    Assert.Equal("second", Canvas.Get(attribute, "Value"));
+                    Assert.Equal("document.title = 'y';", script.GetType().GetProperty("LastCode").GetValue(script));
                 }
             }
             finally
             {
                 File.Delete(file);
+                File.Delete(second);
             }
         }
     }

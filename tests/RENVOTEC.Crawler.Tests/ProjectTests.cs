@@ -62,6 +62,7 @@ namespace RENVOTEC.Crawler.Tests
         [Fact]
         public void BuildNamesTheScriptOfEachErrorAndStoresOnlyACleanAssembly()
         {
+            string bin = App.Dir + "ProjectsBin"; // sets the program up
             using (var project = new Project())
             {
                 using (var pdc = new ProjectDesignerControl { Project = project })
@@ -79,12 +80,13 @@ namespace RENVOTEC.Crawler.Tests
                 Assert.Empty(sink.result.CompilerResults.Errors);
 
                 List<ProjectItem> scripts = project.GetProjectItemsOfType(ProjectItem.ProjectItemType.Script);
-                scripts[1].data = "class B\n{\n    int x = \"\";\n}";
+                scripts[1].data = "class B\n{\n    void M() { int x; }\n}"; // a warning fails the build too (and mcs writes its symbols)
                 project.Compiler.BuildProject();
                 var err = (CompilerError)Assert.Single(sink.result.CompilerResults.Errors);
-                Assert.Equal("1:3:13", err.FileName + ":" + err.Line + ":" + err.Column); // FileName: the script's index
+                Assert.Equal("1:3:20", err.FileName + ":" + err.Line + ":" + err.Column); // FileName: the script's index
                 Assert.Same(scripts[1], sink.result.ProjectItems[1]);
                 Assert.Same(good, project.assemblyData);
+                Assert.Empty(Directory.GetFiles(bin)); // nor the failed build's symbols
 
                 project.Programs[0].Log("run", "warn");
                 Assert.Equal(new[] { "info:Project build started...", "info:Project build succeded..." },

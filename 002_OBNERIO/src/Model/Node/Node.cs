@@ -120,7 +120,7 @@ namespace RENVOTEC.Crawler.API.Model
         /// <summary>
         /// Pushes the value of the property along every wire that leaves its output pin.
         /// </summary>
-        protected internal void NotifyPropertyChange(string propName)
+        public void NotifyPropertyChange(string propName)
         {
             SortedDictionary<int, NodeConnectionProperty> conns;
             if (outPropConns.TryGetValue(propName, out conns))

@@ -144,10 +144,10 @@ namespace RENVOTEC.Crawler.API.Model
             List<ProjectItem> pisWithErrors = new List<ProjectItem>();
             string tmpItemName;
             string itemName;
+            if (!System.IO.File.Exists(outDebugPath)) outDebugPath = outAsmPath + ".mdb"; // Mono's compiler writes mdb symbols
             if (cr.Errors.Count == 0)
             {
                 project.assemblyData = System.IO.File.ReadAllBytes(outAsmPath);
-                if (!System.IO.File.Exists(outDebugPath)) outDebugPath = outAsmPath + ".mdb"; // Mono's compiler writes mdb symbols
                 project.assemblyDebugData = System.IO.File.ReadAllBytes(outDebugPath);
                 project.WriteAsmData();
 

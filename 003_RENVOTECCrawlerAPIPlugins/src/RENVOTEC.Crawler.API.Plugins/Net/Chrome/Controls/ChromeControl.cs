@@ -5,7 +5,7 @@ using Skybound.Gecko;
 namespace RENVOTEC.Crawler.API.Plugins.Net.Chrome.Controls
 {
     /// <summary>
-    /// The browser of a Chrome node: tells the node when its page is loaded.
+    /// The browser of a Chrome node: tells the node, and its wires, when its page is loaded.
     /// </summary>
     public class ChromeControl : UserControl
     {
@@ -23,6 +23,8 @@ namespace RENVOTEC.Crawler.API.Plugins.Net.Chrome.Controls
         void webBrowser_DocumentCompleted(object sender, EventArgs e)
         {
             node.docLoaded = true;
+            node.NotifyPropertyChange("Chrome"); // wired nodes read the new page
+            node.NotifyPropertyChange("DocumentLoaded");
         }
     }
 }

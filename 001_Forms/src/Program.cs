@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using RENVOTEC.Crawler.API;
 using RENVOTEC.Crawler.API.Model;
@@ -26,15 +28,16 @@ namespace RENVOTEC.Crawler
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             // the host's default for an exception in a UI handler, as .NET Framework has it (Mono would end Application.Run):
-            // Quit (Abort) exits. Mono's dialog calls Application.Exit itself, and there disposing the project windows with the
-            // main window fails while the dialog is up: they are closed first, as .NET closes MDI children.
+            // Quit (Abort) exits. Mono's dialog calls Application.Exit itself, which closes the open windows in the order they
+            // opened: the main window first would dispose its MDI children, and Exit would then raise their FormClosing again on
+            // the disposed forms (saving an empty project). As .NET closes the children before their parent, the main window goes last.
             Application.ThreadException += (s, e) =>
             {
-                FormClosingEventHandler closeChildren = (f, c) => { foreach (Form child in mainForm.MdiChildren) child.Close(); };
-                mainForm.FormClosing += closeChildren;
+                ArrayList forms = (ArrayList)typeof(ReadOnlyCollectionBase).GetProperty("InnerList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Application.OpenForms);
+                forms.Remove(mainForm);
+                forms.Add(mainForm);
                 using (ThreadExceptionDialog dialog = new ThreadExceptionDialog(e.Exception))
                     if (dialog.ShowDialog() == DialogResult.Abort) Application.Exit();
-                mainForm.FormClosing -= closeChildren;
             };
 
             projectsPath = Path.GetDirectoryName(Application.ExecutablePath);

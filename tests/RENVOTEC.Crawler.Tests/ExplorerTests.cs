@@ -1,4 +1,4 @@
-// Tests of the project explorer: add folder/program/script, rename, delete, drag into a folder, open by double-click, project name.
+// Tests of the project explorer: add folder/program/script, rename, delete, drag into a folder, close a tab (middle-click), open by double-click, project name.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -186,7 +186,15 @@ namespace RENVOTEC.Crawler.Tests
             Explore((pf, explorer, tree) =>
             {
                 ProjectItem program = pf.project.RootProjectItem.Items[0];
-                pf.pagesXtraTabControl.TabPages.Remove(SelectedPage(pf));
+                Win.Click(explorer, "addScriptBarButtonItem");
+                Win.Click(explorer, "addScriptBarButtonItem");
+                XtraTabControl tabs = pf.pagesXtraTabControl;
+                tabs.SelectedTabPage = tabs.TabPages[0];
+                Rectangle header = tabs.GetTabRect(0);
+                Win.Call(pf, "pagesXtraTabControl_MouseDown", tabs, new MouseEventArgs(MouseButtons.Middle, 1, header.X + 5, header.Y + 5, 0));
+                Application.DoEvents();
+                Assert.Same(pf.project.RootProjectItem.Items[1], SelectedPage(pf).Tag); // the tab after the closed one, shown
+                Assert.True(SelectedPage(pf).Controls[0].Visible);
                 tree.FocusedNode = Node(tree, program);
                 Win.Call(explorer, "explorerTreeList_MouseDown", tree, new MouseEventArgs(MouseButtons.Left, 2, 60, 30, 0));
                 Assert.Same(program, SelectedPage(pf).Tag);

@@ -1,6 +1,7 @@
 // Tests of the Regex Tools panel: Add/Remove tabs, matching with and without the multi-line option, saved and restored at start.
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraTab;
@@ -31,7 +32,8 @@ namespace RENVOTEC.Crawler.Tests
             {
                 Press(form, "Add");
                 Press(form, "Add");
-                Assert.Equal(2, Tabs(form).TabPages.Count);
+                Press(form, "Add");
+                Assert.Equal(3, Tabs(form).TabPages.Count);
                 var tool = (RegexToolControl)Tabs(form).SelectedTabPage.Controls[0];
                 tool.exprTextEdit.Text = @"^b\w+";
                 tool.srcRichTextBox.Text = "abc\nbcd";
@@ -42,6 +44,12 @@ namespace RENVOTEC.Crawler.Tests
                 Assert.Contains("(b", tool.matchesListBox.Items.Cast<string>().Single());
                 tool.exprTextEdit.Text = @"^b\w+";
 
+                // removing the selected middle tab shows the page of the tab selected next
+                Tabs(form).SelectedTabPage = Tabs(form).TabPages[1];
+                Press(form, "Remove");
+                Application.DoEvents();
+                Assert.Same(tool.Parent, Tabs(form).SelectedTabPage);
+                Assert.True(tool.Visible);
                 Tabs(form).SelectedTabPage = Tabs(form).TabPages[0];
                 Press(form, "Remove");
                 Assert.Single(Tabs(form).TabPages);

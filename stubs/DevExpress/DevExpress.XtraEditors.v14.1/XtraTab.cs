@@ -229,8 +229,9 @@ namespace DevExpress.XtraTab
         protected override void OnControlRemoved(ControlEventArgs e)
         {
             base.OnControlRemoved(e);
-            // after Mono's TabControl has mended its selected index (a page image set before it reads a page that is gone)
-            if (IsHandleCreated) BeginInvoke((MethodInvoker)delegate { UpdateImages(); CheckSelection(); });
+            // after Mono's TabControl has mended its selected index (a page image set before it reads a page that is gone);
+            // when the selected page before the last is removed, Mono keeps the index and never shows the page now standing there
+            if (IsHandleCreated) BeginInvoke((MethodInvoker)delegate { UpdateImages(); CheckSelection(); if (SelectedTabPage != null) ((Control)SelectedTabPage).Visible = true; });
             else UpdateImages();
         }
 

@@ -189,12 +189,17 @@ namespace RENVOTEC.Crawler.Tests
                 Win.Click(explorer, "addScriptBarButtonItem");
                 Win.Click(explorer, "addScriptBarButtonItem");
                 XtraTabControl tabs = pf.pagesXtraTabControl;
-                tabs.SelectedTabPage = tabs.TabPages[0];
-                Rectangle header = tabs.GetTabRect(0);
+                tabs.SelectedTabPage = tabs.TabPages[1];
+                object next = tabs.TabPages[2].Tag;
+                ((CodeEditorControl)SelectedPage(pf).Controls[0]).codeScintilla.Focus();
+                Rectangle header = tabs.GetTabRect(1);
                 Win.Call(pf, "pagesXtraTabControl_MouseDown", tabs, new MouseEventArgs(MouseButtons.Middle, 1, header.X + 5, header.Y + 5, 0));
                 Application.DoEvents();
-                Assert.Same(pf.project.RootProjectItem.Items[1], SelectedPage(pf).Tag); // the tab after the closed one, shown
-                Assert.True(SelectedPage(pf).Controls[0].Visible);
+                Assert.Same(next, SelectedPage(pf).Tag); // the tab after the closed one, shown, and its editor takes a click's focus
+                var editor = ((CodeEditorControl)SelectedPage(pf).Controls[0]).codeScintilla;
+                Assert.True(editor.Visible);
+                editor.Select();
+                Assert.True(editor.Focused);
                 tree.FocusedNode = Node(tree, program);
                 Win.Call(explorer, "explorerTreeList_MouseDown", tree, new MouseEventArgs(MouseButtons.Left, 2, 60, 30, 0));
                 Assert.Same(program, SelectedPage(pf).Tag);

@@ -44,12 +44,15 @@ namespace RENVOTEC.Crawler.Tests
                 Assert.Contains("(b", tool.matchesListBox.Items.Cast<string>().Single());
                 tool.exprTextEdit.Text = @"^b\w+";
 
-                // removing the selected middle tab shows the page of the tab selected next
+                // removing the selected middle tab, the focus in its box, shows the page of the tab selected next, and a click there focuses
                 Tabs(form).SelectedTabPage = Tabs(form).TabPages[1];
+                ((RegexToolControl)Tabs(form).TabPages[1].Controls[0]).exprTextEdit.Focus();
                 Press(form, "Remove");
                 Application.DoEvents();
                 Assert.Same(tool.Parent, Tabs(form).SelectedTabPage);
                 Assert.True(tool.Visible);
+                tool.srcRichTextBox.Select();
+                Assert.True(tool.srcRichTextBox.Focused);
                 Tabs(form).SelectedTabPage = Tabs(form).TabPages[0];
                 Press(form, "Remove");
                 Assert.Single(Tabs(form).TabPages);

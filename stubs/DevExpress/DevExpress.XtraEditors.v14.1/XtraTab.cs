@@ -230,8 +230,15 @@ namespace DevExpress.XtraTab
         {
             base.OnControlRemoved(e);
             // after Mono's TabControl has mended its selected index (a page image set before it reads a page that is gone);
-            // when the selected page before the last is removed, Mono keeps the index and never shows the page now standing there
-            if (IsHandleCreated) BeginInvoke((MethodInvoker)delegate { UpdateImages(); CheckSelection(); if (SelectedTabPage != null) ((Control)SelectedTabPage).Visible = true; });
+            // when the selected page before the last is removed, Mono keeps the index and never shows the page now standing there,
+            // nor focuses the tab control as its selection does: a window whose focus left with the page takes no click's focus
+            if (IsHandleCreated) BeginInvoke((MethodInvoker)delegate
+            {
+                UpdateImages();
+                CheckSelection();
+                if (SelectedTabPage != null) ((Control)SelectedTabPage).Visible = true;
+                if (TopLevelControl != null && !TopLevelControl.ContainsFocus) Focus();
+            });
             else UpdateImages();
         }
 

@@ -230,6 +230,9 @@ namespace RENVOTEC.Crawler.Tests
                 Assert.Empty(shown());
                 filter.Text = "";
                 Assert.Equal(all, shown().Length);
+                filter.Select(); // Esc while typing in the filter keeps the window
+                Win.Call(form, "MainXtraForm_KeyDown", form, new KeyEventArgs(Keys.Escape));
+                Assert.False(form.IsDisposed);
             });
             App.Clean();
         }

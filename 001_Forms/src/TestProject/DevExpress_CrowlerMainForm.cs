@@ -327,13 +327,13 @@ namespace RENVOTEC.Crawler.Forms {
                 if (this.ActiveControl != null) {
                     Control active = this.ActiveControl; // the focused control lies inside the MDI child and its user controls
                     while (active is ContainerControl && ((ContainerControl)active).ActiveControl != null) active = ((ContainerControl)active).ActiveControl;
-                    if (!active.Name.StartsWith("filter")) { //disallow closing the form whlw csc node filter is active
+                    if (!active.Name.StartsWith("filter") && !active.Name.StartsWith("nodeFilter")) { //disallow closing the form whlw csc node filter is active
                         if (e.KeyCode == Keys.Escape) {
                             Close();
                         }
                     }
                 }
-                else {
+                else if (e.KeyCode == Keys.Escape) {
                     Close();
                 }
             }

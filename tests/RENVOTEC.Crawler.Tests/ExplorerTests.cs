@@ -151,7 +151,7 @@ namespace RENVOTEC.Crawler.Tests
         }
 
         [Fact]
-        public void DraggingAnItemOntoAFolderMovesItThereButNotOntoAProgram()
+        public void DraggingAnItemOntoAFolderMovesItThereButNotOntoAProgramOrItsOwnSubfolder()
         {
             Explore((pf, explorer, tree) =>
             {
@@ -177,6 +177,11 @@ namespace RENVOTEC.Crawler.Tests
                 Assert.Same(program, folder.Items.Single());
                 Assert.DoesNotContain(program, root.Items);
                 Assert.Same(Node(tree, folder), Node(tree, program).ParentNode);
+
+                tree.FocusedNode = Node(tree, folder);
+                Win.Click(explorer, "addFolderBarButtonItem");
+                data = new DataObject(Node(tree, folder)); // a folder, not into its own subfolder
+                Assert.Equal(DragDropEffects.None, over(folder.Items.Last()).Effect);
             });
         }
 

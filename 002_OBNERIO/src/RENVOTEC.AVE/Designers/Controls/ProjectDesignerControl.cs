@@ -327,6 +327,8 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             
             if (dragNode != null && targetNode != null && dragNode != targetNode)
             {                
+                for (TreeListNode n = targetNode.ParentNode; n != null; n = n.ParentNode)
+                    if (n == dragNode) return DragDropEffects.None; // not into its own subfolder
                 ProjectItem pi = (ProjectItem)targetNode.Tag;
                 if (pi.type == ProjectItem.ProjectItemType.Project || pi.type == ProjectItem.ProjectItemType.Folder)
                 {

@@ -36,7 +36,9 @@ namespace RENVOTEC.Crawler.Tests
                 I = -42, L = 1L << 40, F = 0.1f, C = Color.FromArgb(10, 20, 30, 40)
             };
             sett.SaveObject(v, "obj", Names); // replaces the set's earlier values
+            sett.SaveObject(new Values { T = null }, "empty", Names);
             sett.Save(file);
+            Assert.ThrowsAny<IOException>(() => sett.Save(App.Dir + "no_folder" + Path.DirectorySeparatorChar + "sett_test.xml"));
 
             var read = new Sett();
             read.Load(file);
@@ -44,6 +46,10 @@ namespace RENVOTEC.Crawler.Tests
             read.LoadObject(r, "obj");
             Assert.Equal(new object[] { v.P, v.S, v.W, v.B, v.T, v.I, v.L, v.F, v.C.ToArgb() },
                 new object[] { r.P, r.S, r.W, r.B, r.T, r.I, r.L, r.F, r.C.ToArgb() });
+            Assert.Equal(v.C.ToArgb(), ((Color)Misc.GetObjectFromString(Misc.GetStringFromValue(v.C), typeof(Color), null)).ToArgb());
+            var empty = new Values { T = "x" };
+            read.LoadObject(empty, "empty"); // a null string was saved as empty
+            Assert.Equal("", empty.T);
 
             // a set that is not there leaves the object as it is
             var untouched = new Values { I = 5 };

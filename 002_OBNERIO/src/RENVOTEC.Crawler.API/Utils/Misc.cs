@@ -145,6 +145,9 @@ namespace RENVOTEC.Crawler.API.Utils
           var size = (Size)val;
           result = size.Width + ";" + size.Height;
           break;
+        case "Color":
+          result = ((Color)val).ToArgb().ToString();
+          break;
         default:
           result = val.ToString();
           break;
@@ -239,7 +242,7 @@ namespace RENVOTEC.Crawler.API.Utils
             {
                 return Convert.ToDateTime(val);
             }
-            catch (ArgumentException)
+            catch (Exception ex) when (ex is ArgumentException || ex is FormatException || ex is InvalidCastException)
             {
                 return def;
             }

@@ -159,14 +159,11 @@ namespace RENVOTEC.Crawler.API.Utils
 
     public void Save(string filePath)
     {
+      // written beside the old file first: a failed write keeps it and reaches the caller
+      settDataSet.WriteXml(filePath + ".tmp", System.Data.XmlWriteMode.IgnoreSchema);
       if (File.Exists(filePath))
         File.Delete(filePath);
-
-      try {
-        settDataSet.WriteXml(filePath, System.Data.XmlWriteMode.IgnoreSchema);
-      }
-      catch (Exception) {
-      }
+      File.Move(filePath + ".tmp", filePath);
     }
 
     public void Load(byte[] data)
@@ -284,7 +281,7 @@ namespace RENVOTEC.Crawler.API.Utils
               settDataSet.Settings.AddSettingsRow(pr.Name, pr.GetValue(obj, null).ToString(), setRow, new byte[0]);
             break;
             case "String":
-              settDataSet.Settings.AddSettingsRow(pr.Name, pr.GetValue(obj, null).ToString(), setRow, new byte[0]);
+              settDataSet.Settings.AddSettingsRow(pr.Name, Convert.ToString(pr.GetValue(obj, null)), setRow, new byte[0]);
             break;
             case "Int64":
               settDataSet.Settings.AddSettingsRow(pr.Name, pr.GetValue(obj, null).ToString(), setRow, new byte[0]);

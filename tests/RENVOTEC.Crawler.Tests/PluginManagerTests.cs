@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using RENVOTEC.Crawler.API;
 using RENVOTEC.Crawler.API.Model;
@@ -54,6 +55,22 @@ namespace RENVOTEC.Crawler.Tests
             using (var project = new Project()) // ProjectDomain.Init calls InitializeDomain
             {
                 Assert.Contains(project.domain.domain.GetAssemblies(), a => a.GetName().Name == type.Assembly.GetName().Name);
+
+                string dir = Path.Combine(App.Dir, "PluginsNoPdb"); // the plugin without its .pdb
+                Directory.CreateDirectory(dir);
+                File.Copy(Path.Combine(App.Dir, "Plugins", "RENVOTEC.Crawler.API.Plugins.dll"), Path.Combine(dir, "RENVOTEC.Crawler.API.Plugins.dll"), true);
+                var main = PluginManager.Current;
+                var pm = new PluginManager(dir);
+                try
+                {
+                    pm.InitializeDomain(project.domain);
+                    Assert.NotNull(pm.FindNodeInfo(type.FullName));
+                }
+                finally
+                {
+                    PluginManager.Current = main;
+                    Directory.Delete(dir, true);
+                }
             }
             Assert.Same(info, PluginManager.Current.FindNodeInfo(type.FullName));
             Assert.Same(type, info.NodeType);

@@ -249,6 +249,9 @@ namespace RENVOTEC.Crawler.API
 					}
 
 					break;
+				case CrawlerDataType.ActionMetaData:
+					actionsMetaDataTA.Fill(actionsDS.ActionMetaData);
+					break;
 			}
 		}
 
@@ -293,7 +296,8 @@ namespace RENVOTEC.Crawler.API
 			foreach (FileInfo fileInfo in di.GetFiles("*.dll"))
 			{
 				byte[] pluginAsm = File.ReadAllBytes(fileInfo.FullName);
-				byte[] pluginPdb = File.ReadAllBytes(fileInfo.FullName.Replace(".dll", ".pdb"));
+				string pdbPath = fileInfo.FullName.Replace(".dll", ".pdb");
+				byte[] pluginPdb = File.Exists(pdbPath) ? File.ReadAllBytes(pdbPath) : null;
 				Assembly plugAsm = domain.domain.Load(AssemblyName.GetAssemblyName(fileInfo.FullName));
 				Type[] types = plugAsm.GetTypes();
 				foreach (Type type in types)

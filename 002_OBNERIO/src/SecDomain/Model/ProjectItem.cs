@@ -91,7 +91,8 @@ namespace RENVOTEC.Crawler.API.Model
 
 		private void ItemsOnChanged(object sender, EventArgs eventArgs)
 		{
-			OnChanged(sender, this);
+			if (!rootNotify) // the root was told by the nested item's OnChanged
+				OnChanged(sender, this);
 
 			if (project != null)
 			{

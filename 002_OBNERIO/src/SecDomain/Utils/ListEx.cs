@@ -81,7 +81,7 @@ namespace RENVOTEC.Crawler.API.Utils
 		/// <param name="item">The object to remove from the <see cref="List;T&gt;"/>. The value can be null for reference types.</param>
 		public void Remove(T item)
 		{
-			base.Remove(item);
+			if (!base.Remove(item)) return;
 			OnRemoved(item);
 			OnChanged();
 		}

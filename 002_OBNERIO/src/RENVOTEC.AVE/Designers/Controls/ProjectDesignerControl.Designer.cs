@@ -16,7 +16,8 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProjectDesignerControl));
-            this.barManager = new DevExpress.XtraBars.BarManager();
+            this.components = new System.ComponentModel.Container();
+            this.barManager = new DevExpress.XtraBars.BarManager(this.components);
             this.editBar = new DevExpress.XtraBars.Bar();
             this.addBarSubItem = new DevExpress.XtraBars.BarSubItem();
             this.addFolderBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
@@ -32,7 +33,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
             this.explorerTreeList = new TreeListEx();
             this.nameTreeListColumn = new DevExpress.XtraTreeList.Columns.TreeListColumn();
-            this.explorerImageCollection = new DevExpress.Utils.ImageCollection();
+            this.explorerImageCollection = new DevExpress.Utils.ImageCollection(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.barManager)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.explorerTreeList)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.explorerImageCollection)).BeginInit();

@@ -81,6 +81,12 @@ namespace RENVOTEC.Crawler.Tests
                     Assert.Equal("UL", Canvas.Get(element, "TagName"));
                     Assert.Equal("second", Canvas.Get(attribute, "Value"));
                     Assert.Equal("document.title = 'y';", script.GetType().GetProperty("LastCode").GetValue(script));
+
+                    Node set = c.Place("Values.Lists.SetElementNode");
+                    Assert.True(c.Wire(byClass, "Elements", set, "List"));
+                    Assert.True(c.Wire(byId, "FirstElement", set, "Item")); // an element into a list of nodes
+                    Assert.True(set.inPropConns.ContainsKey("List"));
+                    Assert.Equal(2, ((IList)Canvas.Get(set, "List")).Count);
                 }
             }
             finally

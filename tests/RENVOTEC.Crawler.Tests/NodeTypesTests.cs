@@ -287,8 +287,14 @@ namespace RENVOTEC.Crawler.Tests
                 Assert.Equal(new[] { 3, 5, 6, 3, 1, 7 }, list.Cast<int>()); // the new item replaces the old one
                 Assert.Equal(7, Canvas.Get(get, "Element"));
                 Assert.False(c.Wire(lists, "StrList", number, "Value")); // a list is no integer
+                Node split = c.Place("Values.Strings.StringSplitNode"), setArray = c.Place("Values.Lists.SetElementNode");
+                Assert.True(c.Wire(split, "Values", setArray, "List"));
+                Assert.Equal(typeof(string), Canvas.Get(setArray, "ListItemType"));
                 c.Reopen();
                 Assert.Equal(typeof(int), ((NodeDesignerControl)get.Designer.Control).FindOutDesignerPin("Element").PinType);
+                Canvas.Set(get, "List", new ArrayList { 4, 5 }); // as a wire from a non-generic list gives
+                c.Reopen();
+                Assert.Equal(typeof(object), ((NodeDesignerControl)get.Designer.Control).FindOutDesignerPin("Element").PinType);
             }
         }
 

@@ -35,7 +35,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values.Lists
             }
             else
             {
-                pin.PinType = listObj.GetType().GetElementType() ?? listObj.GetType().GetGenericArguments().Single(); // a List<T> has no element type: its pin became null
+                pin.PinType = listObj.GetType().GetElementType() ?? listObj.GetType().GetGenericArguments().SingleOrDefault() ?? typeof(object); // a List<T> has no element type: its pin became null; an ArrayList has neither
             }
             cntr.BackColor = Color.DarkOrchid;
         }

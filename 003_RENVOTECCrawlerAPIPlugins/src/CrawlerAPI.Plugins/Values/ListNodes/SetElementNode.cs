@@ -67,7 +67,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values.Lists
                         }
                         item = value;
                     }
-                    if (item.GetType() != listItemType)
+                    if (listItemType == null || !listItemType.IsInstanceOfType(item))
                     {
                         DisconnectInProperty("List");
                     }
@@ -116,7 +116,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values.Lists
         {
             get
             {
-                return list.GetType().GetProperty("Item").PropertyType;
+                return list.GetType().GetElementType() ?? list.GetType().GetProperty("Item").PropertyType; // an array has no public indexer
             }
         }
 

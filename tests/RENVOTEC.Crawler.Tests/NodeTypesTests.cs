@@ -169,6 +169,17 @@ namespace RENVOTEC.Crawler.Tests
                 Assert.Equal("2.5", Canvas.Get(asString, "ValueString"));
                 Canvas.Set(asString, "Value", null);
                 Assert.Equal("", Canvas.Get(str, "Value"));
+
+                Node number = c.Place("Values.NumberIntNode");
+                Assert.True(c.Wire(integer, "Value", number, "Value"));
+                var spin = App.Get<TextBox>(App.Get<object>(number, "valControl"), "valueSpinEdit");
+                Assert.Equal(Color.White, spin.ForeColor);
+                Ui.Unwire(text, "Value", output: false); // an unwired value shows dark on white again
+                Ui.Unwire(number, "Value", output: false);
+                Assert.Equal(Color.White, memo.BackColor);
+                Assert.NotEqual(Color.White, memo.ForeColor);
+                Assert.Equal(Color.White, spin.BackColor);
+                Assert.NotEqual(Color.White, spin.ForeColor);
             }
         }
 
@@ -201,6 +212,12 @@ namespace RENVOTEC.Crawler.Tests
                 Assert.Equal(2, Canvas.Get(counter, "Current"));
                 Canvas.Set(counter, "Reset", true);
                 Assert.Equal(0, Canvas.Get(counter, "Current"));
+                Canvas.Set(counter, "Min", 1);
+                Canvas.Set(counter, "Reset", true);
+                Assert.Equal(1, Canvas.Get(counter, "Current"));
+                pulse(down, false);
+                pulse(down, true);
+                Assert.Equal(2, Canvas.Get(counter, "Current")); // wrap from Min to Max
             }
         }
 
@@ -237,7 +254,7 @@ namespace RENVOTEC.Crawler.Tests
             {
                 Node src = c.Place("Values.StringNode"), split = c.Place("Values.Strings.StringSplitNode"), index = c.Place("Values.NumberIntNode");
                 Node get = c.Place("Values.Lists.GetElementNode"), asString = c.Place("Values.AsStringNode");
-                Node replace = c.Place("Values.Strings.StringReplaceNode");
+                Node replace = c.Place("Values.Strings.StringReplaceNode"), plain = c.Place("Values.Strings.StringReplaceNode");
                 Canvas.Set(split, "By", ",");
                 Canvas.Set(replace, "Search", "b");
                 Canvas.Set(replace, "Replace", "B");
@@ -246,9 +263,11 @@ namespace RENVOTEC.Crawler.Tests
                 Assert.True(c.Wire(index, "Value", get, "Index"));
                 Assert.True(c.Wire(get, "Element", asString, "Value"));
                 Assert.True(c.Wire(asString, "ValueString", replace, "Source"));
+                Assert.True(c.Wire(asString, "ValueString", plain, "Source")); // its Search is still empty
                 Canvas.Set(src, "Value", "a,b,c");
                 Assert.Equal(new[] { "a", "b", "c" }, Canvas.Get(split, "Values"));
                 Assert.Equal("a", Canvas.Get(replace, "Result"));
+                Assert.Equal("a", Canvas.Get(plain, "Result"));
                 Canvas.Set(index, "Value", 1);
                 Assert.Equal("B", Canvas.Get(replace, "Result"));
                 Canvas.Set(src, "Value", "xbx;y,zb");
@@ -265,6 +284,8 @@ namespace RENVOTEC.Crawler.Tests
                 Canvas.Set(src, "Value", "");
                 Assert.Equal(new[] { "" }, Canvas.Get(split, "Values"));
                 Assert.Equal("", Canvas.Get(replace, "Result"));
+                Canvas.Set(replace, "Source", null); // as a wire from a missing attribute gives
+                Assert.Null(Canvas.Get(replace, "Result"));
             }
         }
 
@@ -328,6 +349,9 @@ namespace RENVOTEC.Crawler.Tests
                 Canvas.Set(single, "Value", 0.5f);
                 Canvas.Set(str, "Value", "y");
                 Assert.Equal(new[] { 3, 2, 1, 3 }, fired());
+                foreach (string v in new[] { null, null, "y" }) // as a wire from a missing attribute gives
+                    Canvas.Set(change[3], "Value", v);
+                Assert.Equal(new[] { 3, 2, 1, 5 }, fired());
             }
         }
     }

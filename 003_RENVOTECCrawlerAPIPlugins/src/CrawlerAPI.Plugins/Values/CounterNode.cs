@@ -55,7 +55,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values
         {
             set
             {
-                curr = 0;
+                curr = Min;
                 NotifyPropertyChange("Current");
             }
         }

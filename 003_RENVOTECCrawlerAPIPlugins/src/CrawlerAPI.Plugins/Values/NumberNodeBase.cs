@@ -61,6 +61,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values
             {
                 valControl.Enabled = true;
                 valControl.valueSpinEdit.BackColor = Color.White;
+                valControl.valueSpinEdit.Properties.Appearance.ForeColor = Color.Black;
             }
         }
         public override void OnInputPinConnected(String name)

@@ -45,6 +45,8 @@ namespace RENVOTEC.Crawler.API.Plugins.Values
                 valControl.Enabled = true;
                 valControl.valueTextEdit.BackColor = Color.White;
                 valControl.valueMemoEdit.BackColor = Color.White;
+                valControl.valueTextEdit.Properties.Appearance.ForeColor = Color.Black;
+                valControl.valueMemoEdit.Properties.Appearance.ForeColor = Color.Black;
             }
         }
         public override void OnInputPinConnected(string name)

@@ -16,7 +16,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values.Strings {
         }
 
         void Update() {
-            result = source.Replace(search, replace);
+            result = source == null || String.IsNullOrEmpty(search) ? source : source.Replace(search, replace); // Replace takes no empty search
             NotifyPropertyChange("Result");
         }
 

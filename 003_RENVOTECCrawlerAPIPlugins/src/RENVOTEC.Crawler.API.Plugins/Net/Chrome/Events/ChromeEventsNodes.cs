@@ -148,11 +148,11 @@ namespace RENVOTEC.Crawler.API.Plugins.Events
         {
             if (val == null)
             {
-                if (currValue == null) return true; else return false;
+                if (currValue == null) return false; else return true;
             }
             else
             {
-                if (currValue.Length != val.Length) return true;
+                if (currValue == null || currValue.Length != val.Length) return true;
                 return (currValue != val);
             }
         }

@@ -63,7 +63,8 @@ namespace RENVOTEC.Crawler.API.Plugins.Values.Controls
                         {
                             valueSpinEdit.Value = valueSpinEdit.Value + (decimal)(df.Y / 3);
                         }
-                        Cursor.Position = mdPos;
+                        if (valueSpinEdit.Properties.IsFloatValue || df.Y / 3 != 0) // else slow moves add up to a step
+                            Cursor.Position = mdPos;
                     }
                 }
             }

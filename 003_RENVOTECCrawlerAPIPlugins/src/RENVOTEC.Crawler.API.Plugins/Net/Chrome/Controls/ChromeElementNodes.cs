@@ -111,6 +111,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Net.Chrome
             if (hasElement)
             {
                 if (attName.Length > 0) Value = element.GetAttribute(attName);
+                else Value = "";
             }
             else
             {

@@ -107,6 +107,21 @@ namespace RENVOTEC.Crawler.Tests
             });
         }
 
+        [Fact]
+        public void BuildOfAProjectWithNoScriptEndsAndReloadsTheProjectDomain()
+        {
+            App.Clean();
+            Win.Run(form =>
+            {
+                var pf = (ProjectXtraForm)form.ActiveMdiChild;
+                Click(pf.projectDesignerControl, "buildBarButtonItem"); // mcs: an error of no file, "No files to compile were specified"
+                Assert.Empty(App.Get<DataGridView>(form.errorsUserControl, "errGridControl").Rows);
+                Assert.Empty(pf.project.assemblyData);
+                Assert.NotNull(pf.project.domain.domain);
+            });
+            App.Clean();
+        }
+
         /// <summary>Presses the mouse in the editor over the character at pos; returns the error hint window.</summary>
         static Control ClickAt(CodeEditorControl cec, int pos)
         {

@@ -369,6 +369,7 @@ namespace RENVOTEC.Crawler.Forms.Edit
                 foreach (CompilerError ce in e.CompilerResults.Errors)
                 {
                     int pID = Conv.StringToInt(ce.FileName, 0);
+                    if (pID >= e.ProjectItems.Count) continue; // the project has no script (mcs: no files to compile)
                     ProjectItem pi = e.ProjectItems[pID];
 
                     Program.mainForm.errorsUserControl.ErrorsAdd(pi, ce);

@@ -160,6 +160,7 @@ namespace RENVOTEC.Crawler.API.Model
 
                 foreach (CompilerError ce in cr.Errors)
                 {
+                    if (ce.FileName == "") continue; // of no script: no source at all, a missing reference
                     tmpItemName = ce.FileName.Substring(0, ce.FileName.Length - 3);
                     itemName = tmpItemName.Substring(tmpItemName.LastIndexOf('.') + 1);
                     pisWithErrors.Add(projItems[Conv.StringToInt(itemName, 0)]);

@@ -104,6 +104,13 @@ namespace RENVOTEC.Crawler.Tests
                 Click(pf.projectDesignerControl, "buildBarButtonItem");
                 Assert.Empty(grid.Rows);
                 Assert.NotEmpty(pf.project.assemblyData);
+
+                // a warning is listed, but the build is clean: its assembly is stored
+                byte[] clean = pf.project.assemblyData;
+                sc.Text = "public class A\n{\n    void M() { int x; }\n}\n";
+                Click(cec, "buildBarButtonItem");
+                Assert.Equal("CS0168", Assert.Single(grid.Rows.Cast<DataGridViewRow>()).Cells["colNumber"].Value);
+                Assert.NotSame(clean, pf.project.assemblyData);
             });
         }
 

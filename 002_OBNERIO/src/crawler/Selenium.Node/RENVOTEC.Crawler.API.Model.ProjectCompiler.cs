@@ -145,7 +145,7 @@ namespace RENVOTEC.Crawler.API.Model
             string tmpItemName;
             string itemName;
             if (!System.IO.File.Exists(outDebugPath)) outDebugPath = outAsmPath + ".mdb"; // Mono's compiler writes mdb symbols
-            if (cr.Errors.Count == 0)
+            if (!cr.Errors.HasErrors)
             {
                 project.assemblyData = System.IO.File.ReadAllBytes(outAsmPath);
                 project.assemblyDebugData = System.IO.File.ReadAllBytes(outDebugPath);
@@ -154,7 +154,7 @@ namespace RENVOTEC.Crawler.API.Model
                 project.Log("Project build succeded...");
 
             }
-            else
+            if (cr.Errors.Count > 0) // errors, or the warnings of a clean build
             {
 
 

@@ -111,6 +111,12 @@ namespace RENVOTEC.Crawler.Tests
                 Click(cec, "buildBarButtonItem");
                 Assert.Equal("CS0168", Assert.Single(grid.Rows.Cast<DataGridViewRow>()).Cells["colNumber"].Value);
                 Assert.NotSame(clean, pf.project.assemblyData);
+
+                // with the warning's line gone from the script, a double-click on it still opens the script
+                sc.Text = "public class A { }";
+                Call(form.errorsUserControl, "errGridView_RowClick", null,
+                    new RowClickEventArgs(new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0), 0));
+                Assert.Same(item, pf.pagesXtraTabControl.SelectedTabPage.Tag);
             });
         }
 

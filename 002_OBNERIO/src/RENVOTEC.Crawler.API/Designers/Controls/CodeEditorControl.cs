@@ -211,6 +211,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 var range = codeScintilla.GetRange(ln.StartPosition + start, ln.EndPosition);
                 range.SetIndicator(2);
             }
+            else return; // no such line in the editor (an error of no line, or the script has changed)
 
             codeScintilla.Selection.Start = ln.StartPosition + col - 1;
             codeScintilla.Selection.Length = 0;

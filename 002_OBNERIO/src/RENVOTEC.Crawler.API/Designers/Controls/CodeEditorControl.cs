@@ -66,7 +66,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 int offsetEnd = end;
                 if (parent != null)
                 {
-                    offsetStart = parent.start;
+                    offsetStart = start;
                     offsetEnd = parent.end;
                 }
                 else
@@ -83,13 +83,13 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 {
                     if (match.Groups.Count == 3)
                     {
-                        start = match.Groups[2].Index + offsetEnd;
-                        end = match.Groups[2].Index + match.Groups[2].Length + offsetEnd;
-                        script = match.Groups[2].Value;
                         ScriptElement e = new ScriptElement(scr, 0, scr.Length);
-                        e.Parse(script);
-                        elements.Add(e);
+                        e.start = match.Groups[2].Index + offsetStart;
+                        e.end = match.Groups[2].Index + match.Groups[2].Length + offsetStart;
+                        e.script = match.Groups[2].Value;
                         e.parent = this;
+                        e.Parse(e.script);
+                        elements.Add(e);
                     }
                 }
             }

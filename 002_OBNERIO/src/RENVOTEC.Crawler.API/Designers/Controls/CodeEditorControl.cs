@@ -265,14 +265,16 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         {
             if (selIndPos == -1)
             {
+                bool found = false;
                 foreach (ErrorLine err in errLines)
                 {
-                    if ((!err.Contains(codeScintilla.Selection.Start)) && (!err.Contains(codeScintilla.Selection.End)))
+                    if (err.Contains(codeScintilla.Selection.Start) || err.Contains(codeScintilla.Selection.End))
                     {
-                        errorToolTipController.HideHint();
+                        found = true;
                         break;
                     }
                 }
+                if (!found) errorToolTipController.HideHint();
             }
             else
             {

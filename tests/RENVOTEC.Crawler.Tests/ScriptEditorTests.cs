@@ -104,7 +104,35 @@ namespace RENVOTEC.Crawler.Tests
                 Click(pf.projectDesignerControl, "buildBarButtonItem");
                 Assert.Empty(grid.Rows);
                 Assert.NotEmpty(pf.project.assemblyData);
+
+                // a warning is listed, but the build is clean: its assembly is stored
+                byte[] clean = pf.project.assemblyData;
+                sc.Text = "public class A\n{\n    void M() { int x; }\n}\n";
+                Click(cec, "buildBarButtonItem");
+                Assert.Equal("CS0168", Assert.Single(grid.Rows.Cast<DataGridViewRow>()).Cells["colNumber"].Value);
+                Assert.NotSame(clean, pf.project.assemblyData);
+
+                // with the warning's line gone from the script, a double-click on it still opens the script
+                sc.Text = "public class A { }";
+                Call(form.errorsUserControl, "errGridView_RowClick", null,
+                    new RowClickEventArgs(new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0), 0));
+                Assert.Same(item, pf.pagesXtraTabControl.SelectedTabPage.Tag);
             });
+        }
+
+        [Fact]
+        public void BuildOfAProjectWithNoScriptEndsAndReloadsTheProjectDomain()
+        {
+            App.Clean();
+            Win.Run(form =>
+            {
+                var pf = (ProjectXtraForm)form.ActiveMdiChild;
+                Click(pf.projectDesignerControl, "buildBarButtonItem"); // mcs: an error of no file, "No files to compile were specified"
+                Assert.Empty(App.Get<DataGridView>(form.errorsUserControl, "errGridControl").Rows);
+                Assert.Empty(pf.project.assemblyData);
+                Assert.NotNull(pf.project.domain.domain);
+            });
+            App.Clean();
         }
 
         /// <summary>Presses the mouse in the editor over the character at pos; returns the error hint window.</summary>

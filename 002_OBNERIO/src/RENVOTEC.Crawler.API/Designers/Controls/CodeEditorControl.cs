@@ -66,7 +66,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 int offsetEnd = end;
                 if (parent != null)
                 {
-                    offsetStart = parent.start;
+                    offsetStart = start;
                     offsetEnd = parent.end;
                 }
                 else
@@ -83,13 +83,13 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 {
                     if (match.Groups.Count == 3)
                     {
-                        start = match.Groups[2].Index + offsetEnd;
-                        end = match.Groups[2].Index + match.Groups[2].Length + offsetEnd;
-                        script = match.Groups[2].Value;
                         ScriptElement e = new ScriptElement(scr, 0, scr.Length);
-                        e.Parse(script);
-                        elements.Add(e);
+                        e.start = match.Groups[2].Index + offsetStart;
+                        e.end = match.Groups[2].Index + match.Groups[2].Length + offsetStart;
+                        e.script = match.Groups[2].Value;
                         e.parent = this;
+                        e.Parse(e.script);
+                        elements.Add(e);
                     }
                 }
             }
@@ -211,6 +211,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 var range = codeScintilla.GetRange(ln.StartPosition + start, ln.EndPosition);
                 range.SetIndicator(2);
             }
+            else return; // no such line in the editor (an error of no line, or the script has changed)
 
             codeScintilla.Selection.Start = ln.StartPosition + col - 1;
             codeScintilla.Selection.Length = 0;
@@ -264,14 +265,16 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         {
             if (selIndPos == -1)
             {
+                bool found = false;
                 foreach (ErrorLine err in errLines)
                 {
-                    if ((!err.Contains(codeScintilla.Selection.Start)) && (!err.Contains(codeScintilla.Selection.End)))
+                    if (err.Contains(codeScintilla.Selection.Start) || err.Contains(codeScintilla.Selection.End))
                     {
-                        errorToolTipController.HideHint();
+                        found = true;
                         break;
                     }
                 }
+                if (!found) errorToolTipController.HideHint();
             }
             else
             {

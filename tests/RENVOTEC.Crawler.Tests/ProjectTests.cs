@@ -80,18 +80,23 @@ namespace RENVOTEC.Crawler.Tests
                 Assert.Empty(sink.result.CompilerResults.Errors);
 
                 List<ProjectItem> scripts = project.GetProjectItemsOfType(ProjectItem.ProjectItemType.Script);
-                scripts[1].data = "class B\n{\n    void M() { int x; }\n}"; // a warning fails the build too (and mcs writes its symbols)
+                scripts[1].data = "class B\n{\n    void M() { int x; }\n}"; // a warning leaves the build clean
                 project.Compiler.BuildProject();
                 var err = (CompilerError)Assert.Single(sink.result.CompilerResults.Errors);
                 Assert.Equal("1:3:20", err.FileName + ":" + err.Line + ":" + err.Column); // FileName: the script's index
                 Assert.Same(scripts[1], sink.result.ProjectItems[1]);
+                Assert.NotSame(good, project.assemblyData);
+                good = project.assemblyData;
+                scripts[1].data = "class B\n{\n    string M() { return 1; }\n}"; // an error fails the build (and mcs writes no symbols)
+                project.Compiler.BuildProject();
+                Assert.True(sink.result.CompilerResults.Errors.HasErrors);
                 Assert.Same(good, project.assemblyData);
-                Assert.Empty(Directory.GetFiles(bin)); // nor the failed build's symbols
+                Assert.Empty(Directory.GetFiles(bin)); // nor the builds' files
 
                 project.Programs[0].Log("run", "warn");
                 Assert.Equal(new[] { "info:Project build started...", "info:Project build succeded..." },
                     sink.log.Where(m => m.Contains("build")).Take(2));
-                Assert.Single(sink.log, m => m.Contains("succeded"));
+                Assert.Equal(2, sink.log.Count(m => m.Contains("succeded")));
                 Assert.Equal("warn:run:" + project.Programs[0].Name, sink.log.Last());
             }
         }

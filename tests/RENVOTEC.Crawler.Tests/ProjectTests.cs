@@ -149,6 +149,20 @@ namespace RENVOTEC.Crawler.Tests
             loaded.SaveToFile(file);
             using (Project again = Project.LoadFromFile(file))
                 Assert.Equal(loaded.assemblyData, again.assemblyData);
+
+            string saved = File.ReadAllText(file); // a wire to or from a property that its node no longer has is dropped
+            foreach (string pin in new[] { "targ_pname>Value1", "src_pname>ValueString" })
+            {
+                File.WriteAllText(file, saved.Replace(pin, pin + "Gone"));
+                using (Project broken = Project.LoadFromFile(file))
+                {
+                    ApiProgram b1 = broken.Programs[0];
+                    Assert.Empty(b1.connections);
+                    Assert.Empty(b1.nodes[1].inPropConns);
+                    b1.nodes[0].GetType().GetProperty("Value").SetValue(b1.nodes[0], "q");
+                    Assert.NotEqual("q", Prop(b1.nodes[1], "Result"));
+                }
+            }
             project.Dispose();
             loaded.Dispose();
             File.Delete(file);

@@ -146,8 +146,8 @@ namespace RENVOTEC.Crawler.API.Model
                     targetHandleRect.X += targetHandlePoint.X;
                     targetHandleRect.Y += targetHandlePoint.Y;
 
-                    g.FillEllipse(sHandleBrush, targetHandleRect);
-                    g.FillEllipse(tHandleBrush, sourceHandleRect);
+                    g.FillEllipse(tHandleBrush, targetHandleRect);
+                    g.FillEllipse(sHandleBrush, sourceHandleRect);
 
                     g.DrawEllipse(Pens.Black, targetHandleRect);
                     g.DrawEllipse(Pens.DarkBlue, sourceHandleRect);
@@ -200,9 +200,9 @@ namespace RENVOTEC.Crawler.API.Model
 
                         NodeConnectionProperty c = new NodeConnectionProperty(prog,
                            src, targ, src.GetType().GetProperty(pSrcName), targ.GetType().GetProperty(pTargName));
-                        if (c.targetPropInfo == null)
+                        if (c.targetPropInfo == null || c.sourcePropInfo == null)
                         {
-                            conn = null;
+                            break; // a wire to or from a property that the node no longer has is dropped
                         }
                         else
                         {
@@ -269,9 +269,9 @@ namespace RENVOTEC.Crawler.API.Model
                 if (!source.outPropConns.ContainsKey(sourcePropInfo.Name))
                 {
                     SortedDictionary<int, NodeConnectionProperty> cons = new SortedDictionary<int, NodeConnectionProperty>();
-                    cons.Add(id, this);
                     source.outPropConns.Add(sourcePropInfo.Name, cons);
                 }
+                source.outPropConns[sourcePropInfo.Name][id] = this;
                 if (targetPropInfo != null)
                 {
                     if (!target.inPropConns.ContainsKey(targetPropInfo.Name))

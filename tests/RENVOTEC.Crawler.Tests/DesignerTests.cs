@@ -136,6 +136,8 @@ namespace RENVOTEC.Crawler.Tests
                 Assert.IsType(info.nodeType, n);
                 Assert.Equal(new Rectangle(300 - info.DefaultWidth / 2, 200 - info.DefaultHeight / 2, info.DefaultWidth, info.DefaultHeight), Ui.Ctl(n).Bounds);
                 Assert.False(picker.Visible);
+                Ui.Ctl(n).RefreshPins(); // the node keeps one state (saved with it) per input pin
+                Assert.Equal(Ui.Ctl(n).pinsInput.Select(x => x.name), n.DesignerData.pinStates.Values.Select(x => x.Name));
 
                 Ui.Mouse(canvas, "OnMouseDoubleClick", MouseButtons.Left, new Point(300, 200), 2);
                 Ui.Key(picker.filterTextEdit, Keys.Escape); // hides the picker, does not close the window

@@ -169,7 +169,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                     pinType = value;
                     if (pinType != null)
                     {
-                        info = "<b>Type: </b>" + pinType.Name.Replace(pinType.Namespace, "");
+                        info = "<b>Type: </b>" + pinType.Name.Replace(pinType.Namespace + ".", "");
                     }
                     else
                     {

@@ -154,15 +154,23 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
 
         protected override void Dispose(bool disposing)
         {
+            if (!disposing)
+            {
+                base.Dispose(disposing);
+                return;
+            }
             this.ClearPins();
             this.borderPen.Dispose();
             this.borderSelPen.Dispose();
             this.backBrush.Dispose();
             this.backSelBrush.Dispose();
             this.infoFont.Dispose();
-            this.cPath.Dispose();
-            this.inPath.Dispose();
-            this.selPath.Dispose();
+            if (this.cPath != null)
+            {
+                this.cPath.Dispose();
+                this.inPath.Dispose();
+                this.selPath.Dispose();
+            }
             if (this.textBrush != null)
             {
                 this.textBrush.Dispose();
@@ -174,6 +182,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 this.textShBrush = null;
             }
             this.nameStringFormat.Dispose();
+            this.components.Dispose();
             base.Dispose(disposing);
         }
 
@@ -209,9 +218,13 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             this.borderSelPen.Alignment = PenAlignment.Center;
             this.borderSelPen.DashStyle = DashStyle.Solid;
 
+            if (this.textBrush != null)
+                this.textBrush.Dispose();
             this.textBrush = new SolidBrush(this.ForeColor);
             this.textShBrush = new SolidBrush(Color.FromArgb(150, 0, 0, 0));
 
+            if (!this.hasNode)
+                return;
             NodeInfo nodeInfo = this.node.GetType().GetCustomAttribute<NodeInfo>();
             if (nodeInfo != null)
             {
@@ -265,6 +278,12 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
 
         private void UpdateGraphics()
         {
+            if (this.cPath != null)
+            {
+                this.cPath.Dispose();
+                this.selPath.Dispose();
+                this.inPath.Dispose();
+            }
             this.cPath = CreateRoundGraphicsPath(new Rectangle(0, 0, node.designerData.bounds.Width, node.designerData.bounds.Height), 3, node.designerData.cornerRadius);
             this.selPath = CreateRoundGraphicsPath(new Rectangle(0, 0, node.designerData.bounds.Width, node.designerData.bounds.Height), 5, node.designerData.cornerRadius - 1);
             this.inPath = CreateRoundGraphicsPath(new Rectangle(0, 0, node.designerData.bounds.Width, node.designerData.bounds.Height), 10, node.designerData.cornerRadius - 2);
@@ -549,7 +568,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
 
         internal void ClearPins()
         {
-            if (this.node.program.designer != null)
+            if (this.hasNode && this.node.program.designer != null)
             {
                 foreach (NodeDesignerPin p in this.pinsOutput)
                 {
@@ -585,7 +604,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 NodeDesignerPin np = new NodeDesignerPin(this);
                 np.id = this.node.program.designer.GetNewDesignerPinID();
                 np.name = cpi.Name;
-                np.info = "<b>Type: </b>" + cpi.PropertyType.Name.Replace(cpi.PropertyType.Namespace, "");
+                np.info = "<b>Type: </b>" + cpi.PropertyType.Name.Replace(cpi.PropertyType.Namespace + ".", "");
                 np.type = NodeDesignerPinType.Property;
                 np.pinType = cpi.PropertyType;
                 this.pinsInput.Add(np);
@@ -594,7 +613,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 if (createStates)
                 {
                     int i = this.node.designerData.pinStates.Count;
-                    object obj = this.node.GetType().GetProperty(np.name).GetValue(this.node);
+                    object obj = cpi.CanRead ? this.node.GetType().GetProperty(np.name).GetValue(this.node) : null; // an input may have no getter
                     if (obj == null)
                     {
                         obj = "";
@@ -613,7 +632,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 np.id = this.node.program.designer.GetNewDesignerPinID();
                 np.isOutput = true;
                 np.name = cpi.Name;
-                np.info = "<b>Type: </b> " + cpi.PropertyType.Name.Replace(cpi.PropertyType.Namespace, "");
+                np.info = "<b>Type: </b> " + cpi.PropertyType.Name.Replace(cpi.PropertyType.Namespace + ".", "");
                 np.type = NodeDesignerPinType.Property;
                 np.pinType = cpi.PropertyType;
                 this.pinsOutput.Add(np);
@@ -625,7 +644,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         {
             this.ClearPins();
 
-            bool createStates = this.node.designerData.pinStates.Count != 0;
+            bool createStates = this.node.designerData.pinStates.Count == 0;
 
             if (this.node is IPins)
             {
@@ -873,7 +892,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
 								anode.designerData.bounds.X = 15;
                             if (anode.designerData.bounds.Y < 10)
                                 anode.designerData.bounds.Y = 10;
-                            int minWidth = anode.designerData.cornerRadius * 3 + 10 + Misc.LargetValue(this.pinsInput.Count, this.pinsOutput.Count) * 10;
+                            int minWidth = anode.designerData.cornerRadius * 3 + 10 + Misc.LargetValue(ndc.pinsInput.Count, ndc.pinsOutput.Count) * 10;
                             if (anode.designerData.bounds.Width < minWidth)
                                 anode.designerData.bounds.Width = minWidth;
                             if (anode.designerData.bounds.Height < anode.designerData.cornerRadius * 3 + 20)

@@ -284,6 +284,8 @@ namespace RENVOTEC.Crawler.API.Model
 
         public void CreateDesigner()
         {
+            if (designer == null)
+                designer = new ProgramDesigner(this);
             foreach (var n in nodes.Values)
             {
                 n.CreateDesigner();

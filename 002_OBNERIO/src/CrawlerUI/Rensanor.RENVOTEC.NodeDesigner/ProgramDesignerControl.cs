@@ -125,7 +125,8 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         protected override void Dispose(bool disposing)
         {
             programNodesControl.AutoScrollPosition = new Point(0, 0);
-            program.DestroyDesigner();
+            if (program != null)
+                program.DestroyDesigner();
             if (selPen != null)
             {
                 selPen.Dispose();

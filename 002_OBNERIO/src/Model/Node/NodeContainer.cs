@@ -60,6 +60,7 @@ namespace RENVOTEC.Crawler.API.Model
         public override void DestroyDesigner()
         {
             base.DestroyDesigner();
+            nodeDesigner = null;
             if (cont != null)
                 nodeForm.Controls.Add(cont);
         }

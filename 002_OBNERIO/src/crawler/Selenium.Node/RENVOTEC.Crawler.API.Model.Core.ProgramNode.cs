@@ -22,6 +22,12 @@ namespace RENVOTEC.Crawler.API.Model.Core
             program.project.programs.Changed += new EventHandler(programs_Changed);
         }
 
+        public override void Dispose()
+        {
+            program.project.programs.Changed -= new EventHandler(programs_Changed);
+            base.Dispose();
+        }
+
 
         void programs_Changed(object sender, EventArgs e)
         {

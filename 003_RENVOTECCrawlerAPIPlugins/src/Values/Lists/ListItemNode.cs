@@ -15,7 +15,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Values.Lists
     public class ListItemNode : Node
     {
         IList list;
-        internal Type elemetType;
+        internal Type elementType;
         public ListItemNode(Program program) : base (program) {}
 
         private void ListTypeChanged()
@@ -28,9 +28,9 @@ namespace RENVOTEC.Crawler.API.Plugins.Values.Lists
             {
                 list = value;
                 Type type = list.GetType().GetElementType();
-                if (elemetType == null || elemetType.GUID != type.GUID)
+                if (elementType == null || elementType.GUID != type.GUID)
                 {
-                    elemetType = type;
+                    elementType = type;
                 }
 
             }

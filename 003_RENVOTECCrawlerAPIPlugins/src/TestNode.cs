@@ -49,7 +49,7 @@ namespace RENVOTEC.Crawler.API.Plugins
         public override void CreateDesigner()
         {
             base.CreateDesigner();
-            ((System.Windows.Forms.Control)Designer.Control).BackColor = System.Drawing.Color.DarkOliveGreen;
+            Designer.Control.BackColor = System.Drawing.Color.DarkOliveGreen;
         }
 
         #endregion

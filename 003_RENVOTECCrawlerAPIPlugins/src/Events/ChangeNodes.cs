@@ -58,7 +58,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Events
     // ==========================================
     [NodeInfo(
         "Change (Boolean)",
-        typeof(ChangeStringNode),
+        typeof(ChangeBooleanValue),
         Category="Events",
         Description="Detect boolean changed...",
         DefaultWidth=70, DefaultHeight=40, LockHeight=true
@@ -81,12 +81,12 @@ namespace RENVOTEC.Crawler.API.Plugins.Events
             }
         }
 
-        private bool c;
+        private bool trueOnly;
         [NodeSerializeProperty]
         public bool TrueOnly
         {
-            get { return c; }
-            set { c = value; }
+            get { return trueOnly; }
+            set { trueOnly = value; }
         }
 
         public override bool CompareValueChanged(bool val)
@@ -181,7 +181,7 @@ namespace RENVOTEC.Crawler.API.Plugins.Events
     // ==========================================
     [NodeInfo(
         "Change (Value)",
-        typeof(ChangeStringNode),
+        typeof(ChangeValueNode),
         Category = "Events",
         Description = "Detect value change...",
         DefaultWidth = 70, DefaultHeight= 40, LockHeight = true

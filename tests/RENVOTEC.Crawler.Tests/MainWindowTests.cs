@@ -93,7 +93,7 @@ namespace RENVOTEC.Crawler.Tests
                     App.Get<DockPanel>(form, "nodesDockPanel").Visible = false;
                     var pf = (ProjectXtraForm)form.ActiveMdiChild;
                     App.Get<TextEdit>(pf, "nameTextEdit").Text = "Reopened";
-                    Win.Click(pf.projectDesignerControl, "enableProperyGridBarCheckItem");
+                    Win.Click(pf.projectDesignerControl, "enablePropertyGridBarCheckItem");
                 });
                 Program.sett = new Sett();
                 Program.sett.Load(App.Dir + "settings.xml");
@@ -108,7 +108,7 @@ namespace RENVOTEC.Crawler.Tests
                     var pf = (ProjectXtraForm)form.ActiveMdiChild;
                     Assert.Equal("Reopened", pf.project.Name);
                     Assert.True(App.Get<BarCheckItem>(pf.projectDesignerControl, "enableEditBarCheckItem").Checked);
-                    Assert.False(App.Get<BarCheckItem>(pf.projectDesignerControl, "enableProperyGridBarCheckItem").Checked);
+                    Assert.False(App.Get<BarCheckItem>(pf.projectDesignerControl, "enablePropertyGridBarCheckItem").Checked);
                     Assert.False(App.Get<BarItem>(pf.projectDesignerControl, "deleteBarButtonItem").Enabled);
                 });
             }

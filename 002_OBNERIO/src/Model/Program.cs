@@ -149,15 +149,15 @@ namespace RENVOTEC.Crawler.API.Model
                 }
             }
             List<int> connsRemove = new List<int>();
-            bool connLoadError = false;
+            bool connLoaded = false;
             foreach (var conn2 in connections.Values)
             {
-                connLoadError = true;
+                connLoaded = true;
                 if (conn2 is NodeConnectionProperty)
                 {
                     var c = (NodeConnectionProperty)conn2;
-                    connLoadError = c.targetPropInfo != null && c.sourcePropInfo != null;
-                    if (connLoadError)
+                    connLoaded = c.targetPropInfo != null && c.sourcePropInfo != null;
+                    if (connLoaded)
                     {
                         if (!c.source.outPropConns[c.sourcePropInfo.Name].ContainsKey(c.id))
                         {
@@ -170,7 +170,7 @@ namespace RENVOTEC.Crawler.API.Model
                         }
                     }
                 }
-                if (connLoadError)
+                if (connLoaded)
                 {
                     conn2.Update();
                 }

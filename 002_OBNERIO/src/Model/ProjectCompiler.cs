@@ -81,15 +81,15 @@ namespace RENVOTEC.Crawler.API.Model
 
 
             string[] scriptsStr = new string[projItems.Count];
-            int pos1 = 0;
+            int scriptIndex = 0;
 
             int startIndex = 0;
             foreach (ProjectItem pi in projItems)
             {
-                scriptsStr[pos1] = pi.data;
+                scriptsStr[scriptIndex] = pi.data;
                 pi.startIndex = startIndex;
                 startIndex += pi.data.Length;
-                pos1++;
+                scriptIndex++;
             }
 
             #region Refferences

@@ -42,7 +42,7 @@ namespace RENVOTEC.Crawler.API.Model
             project.WriteAsmData();
 
             AppDomainSetup domainSetup = new AppDomainSetup();
-            domainSetup.ApplicationBase = PluginManager.Current.refresPath;
+            domainSetup.ApplicationBase = PluginManager.Current.referencesPath;
             domainSetup.ShadowCopyFiles = "true";
 
 

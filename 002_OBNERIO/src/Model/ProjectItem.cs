@@ -180,8 +180,8 @@ namespace RENVOTEC.Crawler.API.Model
 			XmlElement itemsEl = Misc.CreateAppendXmlElement(itemEl, "items", "");
 			foreach (ProjectItem pInfo in items)
 			{
-				XmlElement itemItemsXmlItemEl = Misc.CreateAppendXmlElement(itemsEl, "item", "");
-				pInfo.PutXml(itemItemsXmlItemEl);
+				XmlElement childEl = Misc.CreateAppendXmlElement(itemsEl, "item", "");
+				pInfo.PutXml(childEl);
 			}
 		}
 
@@ -198,12 +198,12 @@ namespace RENVOTEC.Crawler.API.Model
 			}
 
 			XmlElement itemsEl = (XmlElement)itemEl["items"];
-			foreach (XmlElement itemItemEl in itemsEl.ChildNodes)
+			foreach (XmlElement childEl in itemsEl.ChildNodes)
 			{
 				ProjectItem pInfo = new ProjectItem();
 				pInfo.project = project;
 				pInfo.parent = this;
-				pInfo.SetXml(itemItemEl);
+				pInfo.SetXml(childEl);
 				items.Add(pInfo);
 			}
 		}

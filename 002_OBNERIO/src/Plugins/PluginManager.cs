@@ -29,7 +29,7 @@ namespace RENVOTEC.Crawler.API
 		internal ActionMetaTableAdapter actionsMetaTA;
 		internal ActionMetaDataTableAdapter actionsMetaDataTA;
 		internal string pluginsPath = "";
-		internal string refresPath = "";
+		internal string referencesPath = "";
 		private static bool asmResolveSet = false;
 
 		private SortedDictionary<string, SortedDictionary<string, NodeInfo>> nodeTypes =
@@ -148,12 +148,10 @@ namespace RENVOTEC.Crawler.API
 		/// <param name="nsName">Name of the namespace.</param>
 		public void RegisterNamespace(string nsName)
 		{
-			Type nfType;
-			Type[] execNets = Misc.GetNamespaceTypes(nsName);
-			foreach (Type execNet in execNets)
+			Type[] types = Misc.GetNamespaceTypes(nsName);
+			foreach (Type type in types)
 			{
-				nfType = execNet;
-				RegisterNodeType(nfType);
+				RegisterNodeType(type);
 			}
 		}
 
@@ -165,14 +163,14 @@ namespace RENVOTEC.Crawler.API
 		/// 
 		public void RegisterNodeType(Type nodeType, NodeInfo nodeInfo = null)
 		{
-			NodeInfo execNetwInfo = nodeInfo;
-			if (execNetwInfo == null)
+			NodeInfo info = nodeInfo;
+			if (info == null)
 			{
-				var exNetAtts = nodeType.GetCustomAttributes(typeof(NodeInfo), false);
-				if (exNetAtts.Length == 1)
+				var infoAttributes = nodeType.GetCustomAttributes(typeof(NodeInfo), false);
+				if (infoAttributes.Length == 1)
 				{
-					execNetwInfo = (NodeInfo)exNetAtts[0];
-					execNetwInfo.nodeType = nodeType;
+					info = (NodeInfo)infoAttributes[0];
+					info.nodeType = nodeType;
 				}
 				else
 				{
@@ -182,35 +180,35 @@ namespace RENVOTEC.Crawler.API
 			var iconMeta = nodeType.GetCustomAttributes(typeof(NodeInfo.NodeInfoIcon), false);
 			if (iconMeta.Length > 0)
 			{
-				NodeInfo.NodeInfoIcon execNInfIcon = (NodeInfo.NodeInfoIcon)iconMeta[0];
-				execNetwInfo.icon = execNInfIcon;
-				execNInfIcon.Load();
+				NodeInfo.NodeInfoIcon icon = (NodeInfo.NodeInfoIcon)iconMeta[0];
+				info.icon = icon;
+				icon.Load();
 			}
 			else
 			{
-				NodeInfo.NodeInfoIcon execNInfIcon = new NodeInfo.NodeInfoIcon(typeof(Resources), "DefaultNode");
-				execNetwInfo.icon = execNInfIcon;
-				execNInfIcon.Load();
+				NodeInfo.NodeInfoIcon icon = new NodeInfo.NodeInfoIcon(typeof(Resources), "DefaultNode");
+				info.icon = icon;
+				icon.Load();
 			}
-			string category = execNetwInfo.Category.Trim();
+			string category = info.Category.Trim();
 			if (category.Length == 0)
 				category = "General";
 
 			if (!nodeTypes.ContainsKey(category))
 				nodeTypes.Add(category, new SortedDictionary<string, NodeInfo>());
-			var execTypeS = nodeTypes[category];
-			if (execTypeS.ContainsKey(execNetwInfo.nodeType.FullName))
+			var categoryTypes = nodeTypes[category];
+			if (categoryTypes.ContainsKey(info.nodeType.FullName))
 			{
 				Exception ex = new Exception("Node with same name is already registered!");
 				ex.HelpLink = "err1";
 			}
 			else
 			{
-				execTypeS.Add(execNetwInfo.nodeType.FullName, execNetwInfo);
+				categoryTypes.Add(info.nodeType.FullName, info);
 			}
 			if (!allTypes.ContainsKey(nodeType.FullName))
 			{
-				allTypes.Add(nodeType.FullName, execNetwInfo);
+				allTypes.Add(nodeType.FullName, info);
 			}
 		}
 
@@ -273,12 +271,12 @@ namespace RENVOTEC.Crawler.API
 				{
 					if (type.IsClass)
 					{
-						var execNetAtts = type.GetCustomAttributes(typeof(NodeInfo), false);
-						if (execNetAtts.Length == 1)
+						var infoAttributes = type.GetCustomAttributes(typeof(NodeInfo), false);
+						if (infoAttributes.Length == 1)
 						{
-							NodeInfo execNetwInfo = (NodeInfo)execNetAtts[0];
-							execNetwInfo.nodeType = type;
-							RegisterNodeType(type, execNetwInfo);
+							NodeInfo info = (NodeInfo)infoAttributes[0];
+							info.nodeType = type;
+							RegisterNodeType(type, info);
 
 						}
 					}
@@ -304,12 +302,12 @@ namespace RENVOTEC.Crawler.API
 				{
 					if (type.IsClass)
 					{
-						var execNetAtts = type.GetCustomAttributes(typeof(NodeInfo), false);
-						if (execNetAtts.Length == 1)
+						var infoAttributes = type.GetCustomAttributes(typeof(NodeInfo), false);
+						if (infoAttributes.Length == 1)
 						{
-							NodeInfo execNetwInfo = (NodeInfo)execNetAtts[0];
-							execNetwInfo.nodeType = type;
-							RegisterNodeType(type, execNetwInfo);
+							NodeInfo info = (NodeInfo)infoAttributes[0];
+							info.nodeType = type;
+							RegisterNodeType(type, info);
 						}
 					}
 				}
@@ -334,12 +332,12 @@ namespace RENVOTEC.Crawler.API
 		/// Gets or sets the references path.
 		/// </summary>
 		/// <value>
-		/// The refres path.
+		/// The references path.
 		/// </value>
 		public string ReferencesPath
 		{
-			get { return refresPath; }
-			set { refresPath = value; }
+			get { return referencesPath; }
+			set { referencesPath = value; }
 		}
 
 		/// <summary>

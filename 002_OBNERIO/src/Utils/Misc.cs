@@ -86,11 +86,11 @@ namespace RENVOTEC.Crawler.API.Utils
       float ax = p3.X - p0.X - cx - bx;
       float ay = p3.Y - p0.Y - cy - by;
 
-      float tt = t * t * t;
-      float ttt = t * t;
+      float tCubed = t * t * t;
+      float tSquared = t * t;
 
-      float xval = ax * tt + bx * ttt + cx * t + p0.X;
-      float yval = ay * tt + by * ttt + cy * t + p0.Y;
+      float xval = ax * tCubed + bx * tSquared + cx * t + p0.X;
+      float yval = ay * tCubed + by * tSquared + cy * t + p0.Y;
 
       return new PointF(xval, yval);
     }

@@ -100,11 +100,11 @@ namespace RENVOTEC.Crawler.API.Utils
     }
     public byte[] GetSettData(string settName, string propName)
     {
-      DataRow[] val = settDataSet.SettingsSet.Select("Name = '" + EscapeFilterValue(settName) + "'");
+      DataRow[] setArr = settDataSet.SettingsSet.Select("Name = '" + EscapeFilterValue(settName) + "'");
       SettDataSet.SettingsSetRow set = null;
-      if (val.Length == 1)
+      if (setArr.Length == 1)
       {
-        set = (SettDataSet.SettingsSetRow)val[0];
+        set = (SettDataSet.SettingsSetRow)setArr[0];
         foreach (SettDataSet.SettingsRow sr in set.GetSettRows())
         {
           if (sr.Name == propName) {
@@ -122,11 +122,11 @@ namespace RENVOTEC.Crawler.API.Utils
     public string GetSett(string settName, string propName, string defaultValue)
     {
       string val = defaultValue;
-      DataRow[] valArr = settDataSet.SettingsSet.Select("Name = '" + EscapeFilterValue(settName) + "'");
+      DataRow[] setArr = settDataSet.SettingsSet.Select("Name = '" + EscapeFilterValue(settName) + "'");
       SettDataSet.SettingsSetRow set = null;
-      if (valArr.Length == 1)
+      if (setArr.Length == 1)
       {        
-        set = (SettDataSet.SettingsSetRow)valArr[0];
+        set = (SettDataSet.SettingsSetRow)setArr[0];
         foreach (SettDataSet.SettingsRow sr in set.GetSettRows())
         {
           if (sr.Name == propName) {

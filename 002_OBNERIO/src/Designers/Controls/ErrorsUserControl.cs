@@ -61,17 +61,17 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         public void ErrorsAdd(ProjectItem pItem, CompilerError cError)
         {
             // Novo erro
-            ErrorsDataSet.ErrorsRow erroRow = errorsDataSet.Errors.NewErrorsRow();
-            erroRow.Error = cError.ErrorText;
-            erroRow.Line = cError.Line - 1;
-            erroRow.ProjectItem = pItem;
-            erroRow.Script = pItem.name;
-            erroRow.Col = cError.Column;
-            erroRow.Number = cError.ErrorNumber;
-            erroRow.CompilerError = cError;
+            ErrorsDataSet.ErrorsRow errorRow = errorsDataSet.Errors.NewErrorsRow();
+            errorRow.Error = cError.ErrorText;
+            errorRow.Line = cError.Line - 1;
+            errorRow.ProjectItem = pItem;
+            errorRow.Script = pItem.name;
+            errorRow.Col = cError.Column;
+            errorRow.Number = cError.ErrorNumber;
+            errorRow.CompilerError = cError;
 
             // Adicionar erro
-            errorsDataSet.Errors.AddErrorsRow(erroRow);
+            errorsDataSet.Errors.AddErrorsRow(errorRow);
         }
 
         #region Eventos...

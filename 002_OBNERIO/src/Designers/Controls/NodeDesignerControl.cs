@@ -756,13 +756,13 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                                 {
                                     if (pivalue.GetType().GetInterface("IList") != null)
                                     {
-                                        IList aiv = (IList)pivalue;
-                                        if (aiv.Count > 0)
+                                        IList list = (IList)pivalue;
+                                        if (list.Count > 0)
                                         {
-                                            Type[] itf = aiv.GetType().GetGenericArguments();
-                                            if (itf.Length > 0)
+                                            Type[] typeArgs = list.GetType().GetGenericArguments();
+                                            if (typeArgs.Length > 0)
                                             {
-                                                str += "\n<b>Type: </b> List(" + aiv.GetType().GetGenericArguments().Single().Name + "\nCount: " + aiv.Count;
+                                                str += "\n<b>Type: </b> List(" + list.GetType().GetGenericArguments().Single().Name + "\nCount: " + list.Count;
                                             }
                                         }
                                         else
@@ -998,16 +998,16 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                     if (pdc.connSourcePin == null)
                     {
                         pdc.connSourcePin = this.mouseDownPin;
-                        string aPath;
+                        string connInfo;
                         if (pdc.connSourcePin.pinType != null)
                         {
-                            aPath = pdc.connSourcePin.type + "(" + pdc.connSourcePin.name + ", " + pdc.connSourcePin.pinType.Name + ")";
-                            pdc.programNodesControl.connsControl.tempConnInfo = aPath;
+                            connInfo = pdc.connSourcePin.type + "(" + pdc.connSourcePin.name + ", " + pdc.connSourcePin.pinType.Name + ")";
+                            pdc.programNodesControl.connsControl.tempConnInfo = connInfo;
                         }
                         else
                         {
-                            aPath = pdc.connSourcePin.type + "(" + pdc.connSourcePin.name + ")";
-                            pdc.programNodesControl.connsControl.tempConnInfo = aPath;
+                            connInfo = pdc.connSourcePin.type + "(" + pdc.connSourcePin.name + ")";
+                            pdc.programNodesControl.connsControl.tempConnInfo = connInfo;
                         }
                         pdc.programNodesControl.connsControl.tempConnEnabled = false;
                     }

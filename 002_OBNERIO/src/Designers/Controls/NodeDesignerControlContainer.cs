@@ -14,7 +14,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         /// <summary>
         /// Holds the main node designer control
         /// </summary>
-        internal NodeContainerDesignerControl nodeDescCont;
+        internal NodeContainerDesignerControl nodeDesignerControl;
         /// <summary>
         /// Determines whether the control containing this one will receive the mouse events.
         /// </summary>
@@ -25,7 +25,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         /// <param name="nodeDesignerControl">The node designer control associated with the container.</param>
         public NodeDesignerControlContainer(NodeContainerDesignerControl nodeDesignerControl)
         {
-            nodeDescCont = nodeDesignerControl;
+            nodeDesignerControl = nodeDesignerControl;
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             UpdateStyles();
             BackColor = Color.Transparent;

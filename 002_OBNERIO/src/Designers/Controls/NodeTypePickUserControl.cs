@@ -167,9 +167,9 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             }
             else if (e.KeyCode == Keys.Down)
             {
-                int rtType = -1;
-                if (nodesTreeList.FocusedNode != null && nodesTreeList.FocusedNode.NextVisibleNode != null) rtType = Convert.ToInt32(nodesTreeList.FocusedNode.NextVisibleNode.GetValue(colType));
-                if (rtType == 0)
+                int rowType = -1;
+                if (nodesTreeList.FocusedNode != null && nodesTreeList.FocusedNode.NextVisibleNode != null) rowType = Convert.ToInt32(nodesTreeList.FocusedNode.NextVisibleNode.GetValue(colType));
+                if (rowType == 0)
                 {
                     nodesTreeList.FocusedNode = nodesTreeList.FocusedNode.NextVisibleNode.NextVisibleNode;
                 }
@@ -181,9 +181,9 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             }
             else if (e.KeyCode == Keys.Up)
             {
-                int rtType = -1;
-                if (nodesTreeList.FocusedNode != null && nodesTreeList.FocusedNode.PrevVisibleNode != null) rtType = Convert.ToInt32(nodesTreeList.FocusedNode.PrevVisibleNode.GetValue(colType));
-                if (rtType == 0)
+                int rowType = -1;
+                if (nodesTreeList.FocusedNode != null && nodesTreeList.FocusedNode.PrevVisibleNode != null) rowType = Convert.ToInt32(nodesTreeList.FocusedNode.PrevVisibleNode.GetValue(colType));
+                if (rowType == 0)
                 {
                     nodesTreeList.FocusedNode = nodesTreeList.FocusedNode.PrevVisibleNode.PrevVisibleNode;
                 }
@@ -247,8 +247,8 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
 
         private void nodesTreeList_BeforeFocusNode(object sender, DevExpress.XtraTreeList.BeforeFocusNodeEventArgs e)
         {
-            int rtType = Convert.ToInt32(e.Node.GetValue(colType));
-            if (rtType == 0)
+            int rowType = Convert.ToInt32(e.Node.GetValue(colType));
+            if (rowType == 0)
             {
                 e.CanFocus = false;
             }
@@ -256,8 +256,8 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
 
         private void nodesTreeList_AfterFocusNode(object sender, DevExpress.XtraTreeList.NodeEventArgs e)
         {
-            int rtType = Convert.ToInt32(e.Node.GetValue(colType));
-            if (rtType == 0)
+            int rowType = Convert.ToInt32(e.Node.GetValue(colType));
+            if (rowType == 0)
             {
                 nodesTreeList.FocusedNode = e.Node.NextVisibleNode;
             }

@@ -277,7 +277,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             
         }
 
-        private void xtraScrollableControl_MouseUp(object sender, MouseEventArgs e)
+        private void programNodesControl_MouseUp(object sender, MouseEventArgs e)
         {
             if (hConnOver != null)
             {
@@ -380,7 +380,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             
         }
 
-        private void xtraScrollableControl_MouseDown(object sender, MouseEventArgs e)
+        private void programNodesControl_MouseDown(object sender, MouseEventArgs e)
         {
 
             CheckClipboardData();
@@ -432,12 +432,12 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
 
         public void NodesControlMouseMove(MouseEventArgs e)
         {
-            this.xtraScrollableControl_MouseMove(programNodesControl, e);
+            this.programNodesControl_MouseMove(programNodesControl, e);
         }
 
         public void NodesControlMouseUp(MouseEventArgs e)
         {
-            this.xtraScrollableControl_MouseUp(programNodesControl, e);
+            this.programNodesControl_MouseUp(programNodesControl, e);
             if (e.Button == MouseButtons.Right)
             {
                 popupMenu.ShowPopup(Cursor.Position);
@@ -452,7 +452,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             }
         }
 
-        private void xtraScrollableControl_MouseMove(object sender, MouseEventArgs e)
+        private void programNodesControl_MouseMove(object sender, MouseEventArgs e)
         {
             Point mrdelta = new Point(e.X - mouseDownPoint.X,e.Y - mouseDownPoint.Y);
 
@@ -804,8 +804,8 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             System.Xml.XmlDocument xdoc = new System.Xml.XmlDocument();
             System.Xml.XmlDeclaration xpi = xdoc.CreateXmlDeclaration("1.0", "UTF-8", "yes");
             xdoc.AppendChild(xpi);
-            System.Xml.XmlElement element1 = xdoc.CreateElement("project_data");
-            xdoc.AppendChild(element1);
+            System.Xml.XmlElement projectDataEl = xdoc.CreateElement("project_data");
+            xdoc.AppendChild(projectDataEl);
 
             Point bbmin = new Point(int.MaxValue, int.MaxValue);
             Point bbmax = new Point(int.MinValue, int.MinValue);
@@ -823,14 +823,14 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                     bbmax.Y = nb.Bottom;
             }
             System.Xml.XmlElement xboundsData = xdoc.CreateElement("bb_data");
-            element1.AppendChild(xboundsData);
+            projectDataEl.AppendChild(xboundsData);
             xboundsData.SetAttribute("min_x", bbmin.X.ToString());
             xboundsData.SetAttribute("min_y", bbmin.Y.ToString());
             xboundsData.SetAttribute("max_x", bbmax.X.ToString());
             xboundsData.SetAttribute("max_y", bbmax.Y.ToString());
 
             System.Xml.XmlElement nodesData = xdoc.CreateElement("nodes");
-            element1.AppendChild(nodesData);
+            projectDataEl.AppendChild(nodesData);
             foreach (Node n in selectedNodes)
             {
                 Node en = n;
@@ -872,7 +872,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
 
             //append to xml document
             System.Xml.XmlElement conns = xdoc.CreateElement("connections");
-            element1.AppendChild(conns);
+            projectDataEl.AppendChild(conns);
             foreach (int nck in copyConnections.Keys)
             {
                 NodeConnectionProperty nconn = copyConnections[nck];
@@ -900,14 +900,14 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
 
                 string str = Clipboard.GetData("pxc_project_data").ToString();
                 System.Xml.XmlDocument xdoc = Utils.Misc.XmlDocumentFromXmlString(str);
-                System.Xml.XmlElement element1 = xdoc["project_data"];
+                System.Xml.XmlElement projectDataEl = xdoc["project_data"];
                 //get bounds
-                System.Xml.XmlElement boundsData = element1["bb_data"];
+                System.Xml.XmlElement boundsData = projectDataEl["bb_data"];
                 Point bbmin = new Point(Utils.Conv.StringToInt(boundsData.GetAttribute("min_x"), 0), Utils.Conv.StringToInt(boundsData.GetAttribute("min_y"), 0));
                 Point bbmax = new Point(Utils.Conv.StringToInt(boundsData.GetAttribute("max_x"), 0), Utils.Conv.StringToInt(boundsData.GetAttribute("max_y"), 0));
                 Rectangle bbbounds = new Rectangle(bbmin, new Size(bbmax.X-bbmin.X,bbmax.Y-bbmin.Y));
                 //add nodes
-                System.Xml.XmlElement nodesData = element1["nodes"];
+                System.Xml.XmlElement nodesData = projectDataEl["nodes"];
                 SortedDictionary<int, Node> newNodes = new SortedDictionary<int, Node>();
                 SortedDictionary<int, int> nidTranslations = new SortedDictionary<int, int>();
 
@@ -948,7 +948,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 //add connections
                 SortedDictionary<int, NodeConnection> newConnections = new SortedDictionary<int, NodeConnection>();
 
-                System.Xml.XmlElement connectionsData = element1["connections"];
+                System.Xml.XmlElement connectionsData = projectDataEl["connections"];
                 foreach (System.Xml.XmlElement nconn in connectionsData.ChildNodes)
                 {
                     int src_nid = Utils.Conv.StringToInt(Utils.Misc.GetChildElementXml(nconn, "src_nid"), -1);
@@ -960,17 +960,17 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                     NodeConnection nc = NodeConnection.CreateFromXml(program, nconn);
                     if (nc != null)
                     {
-                        bool fok = true;
+                        bool keepConn = true;
                         
                         if (nc is NodeConnectionProperty)
                         {
                             if (((NodeConnectionProperty)nc).targetPropInfo == null)
                             {
                                 program.connections.Remove(nc.id);
-                                fok = false;
+                                keepConn = false;
                             }
                         }
-                        if (fok)
+                        if (keepConn)
                         {
                             newConnections.Add(nc.id, nc);
                         }
@@ -1349,9 +1349,9 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             this.programNodesControl.DragOver += new System.Windows.Forms.DragEventHandler(this.programNodesControl_DragOver);
             this.programNodesControl.KeyDown += new System.Windows.Forms.KeyEventHandler(this.programNodesControl_KeyDown);
             this.programNodesControl.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.programNodesControl_MouseDoubleClick);
-            this.programNodesControl.MouseDown += new System.Windows.Forms.MouseEventHandler(this.xtraScrollableControl_MouseDown);
-            this.programNodesControl.MouseMove += new System.Windows.Forms.MouseEventHandler(this.xtraScrollableControl_MouseMove);
-            this.programNodesControl.MouseUp += new System.Windows.Forms.MouseEventHandler(this.xtraScrollableControl_MouseUp);
+            this.programNodesControl.MouseDown += new System.Windows.Forms.MouseEventHandler(this.programNodesControl_MouseDown);
+            this.programNodesControl.MouseMove += new System.Windows.Forms.MouseEventHandler(this.programNodesControl_MouseMove);
+            this.programNodesControl.MouseUp += new System.Windows.Forms.MouseEventHandler(this.programNodesControl_MouseUp);
             // 
             // nodeTypePickUserControl
             // 

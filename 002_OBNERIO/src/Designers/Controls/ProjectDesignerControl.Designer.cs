@@ -26,7 +26,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             this.deleteBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
             this.buildBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
             this.enableEditBarCheckItem = new DevExpress.XtraBars.BarCheckItem();
-            this.enableProperyGridBarCheckItem = new DevExpress.XtraBars.BarCheckItem();
+            this.enablePropertyGridBarCheckItem = new DevExpress.XtraBars.BarCheckItem();
             this.barDockControlTop = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
@@ -57,7 +57,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             this.deleteBarButtonItem,
             this.addProgramBarButtonItem,
             this.addScriptBarButtonItem,
-            this.enableProperyGridBarCheckItem,
+            this.enablePropertyGridBarCheckItem,
             this.enableEditBarCheckItem,
             this.buildBarButtonItem});
             this.barManager.MaxItemId = 11;
@@ -73,7 +73,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             new DevExpress.XtraBars.LinkPersistInfo(this.deleteBarButtonItem),
             new DevExpress.XtraBars.LinkPersistInfo(this.buildBarButtonItem, true),
             new DevExpress.XtraBars.LinkPersistInfo(this.enableEditBarCheckItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.enableProperyGridBarCheckItem)});
+            new DevExpress.XtraBars.LinkPersistInfo(this.enablePropertyGridBarCheckItem)});
             this.editBar.OptionsBar.DrawDragBorder = false;
             this.editBar.OptionsBar.UseWholeRow = true;
             this.editBar.Text = "Tools";
@@ -131,7 +131,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             this.buildBarButtonItem.Glyph = ((System.Drawing.Image)(resources.GetObject("buildBarButtonItem.Glyph")));
             this.buildBarButtonItem.Id = 10;
             this.buildBarButtonItem.Name = "buildBarButtonItem";
-            this.buildBarButtonItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem1_ItemClick_1);
+            this.buildBarButtonItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.buildBarButtonItem_ItemClick);
             // 
             // enableEditBarCheckItem
             // 
@@ -141,15 +141,15 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             this.enableEditBarCheckItem.Name = "enableEditBarCheckItem";
             this.enableEditBarCheckItem.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.enableEditBarCheckItem_CheckedChanged);
             // 
-            // enableProperyGridBarCheckItem
+            // enablePropertyGridBarCheckItem
             // 
-            this.enableProperyGridBarCheckItem.Caption = "Property Grid";
-            this.enableProperyGridBarCheckItem.Checked = true;
-            this.enableProperyGridBarCheckItem.Glyph = ((System.Drawing.Image)(resources.GetObject("enableProperyGridBarCheckItem.Glyph")));
-            this.enableProperyGridBarCheckItem.Id = 8;
-            this.enableProperyGridBarCheckItem.Name = "enableProperyGridBarCheckItem";
-            this.enableProperyGridBarCheckItem.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.enableProperyGridBarCheckItem_CheckedChanged);
-            this.enableProperyGridBarCheckItem.DownChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.enableProperyGridBarCheckItem_DownChanged);
+            this.enablePropertyGridBarCheckItem.Caption = "Property Grid";
+            this.enablePropertyGridBarCheckItem.Checked = true;
+            this.enablePropertyGridBarCheckItem.Glyph = ((System.Drawing.Image)(resources.GetObject("enablePropertyGridBarCheckItem.Glyph")));
+            this.enablePropertyGridBarCheckItem.Id = 8;
+            this.enablePropertyGridBarCheckItem.Name = "enablePropertyGridBarCheckItem";
+            this.enablePropertyGridBarCheckItem.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.enablePropertyGridBarCheckItem_CheckedChanged);
+            this.enablePropertyGridBarCheckItem.DownChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.enablePropertyGridBarCheckItem_DownChanged);
             // 
             // barDockControlTop
             // 
@@ -280,7 +280,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         private DevExpress.XtraBars.BarButtonItem deleteBarButtonItem;
         private DevExpress.XtraBars.BarButtonItem addScriptBarButtonItem;
         public DevExpress.XtraBars.BarButtonItem addProgramBarButtonItem;
-        private DevExpress.XtraBars.BarCheckItem enableProperyGridBarCheckItem;
+        private DevExpress.XtraBars.BarCheckItem enablePropertyGridBarCheckItem;
         private DevExpress.XtraBars.BarCheckItem enableEditBarCheckItem;
         private DevExpress.XtraBars.BarButtonItem buildBarButtonItem;
     }

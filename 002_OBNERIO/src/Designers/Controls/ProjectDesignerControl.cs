@@ -66,7 +66,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                         // read both first: checking Edit raises CheckedChanged, which writes both values back
                         bool propertyGrid = bool.Parse(project.externalSettings.GetSett("ProjectDesigner", "EnablePropertyGrid", "True"));
                         EnableEdit = enableEditBarCheckItem.Checked = bool.Parse(project.externalSettings.GetSett("ProjectDesigner", "EditEnable", "True"));
-                        enableProperyGridBarCheckItem.Checked = propertyGrid;
+                        enablePropertyGridBarCheckItem.Checked = propertyGrid;
                     }
                 }
                 explorerTreeList.EndUnboundLoad();
@@ -353,12 +353,12 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             dragNode = e.Data.GetData(typeof(TreeListNode)) as TreeListNode;
             TreeListHitInfo info = tl.CalcHitInfo(p);
             targetNode = info.Node;
-            ProjectItem t = (ProjectItem)dragNode.Tag;
-            ProjectItem s = (ProjectItem)targetNode.Tag;
+            ProjectItem dragItem = (ProjectItem)dragNode.Tag;
+            ProjectItem targetItem = (ProjectItem)targetNode.Tag;
 
             ignoreItemsChange = true;
-            t.parent.items.Remove(t);            
-            s.items.Add(t);
+            dragItem.parent.items.Remove(dragItem);            
+            targetItem.items.Add(dragItem);
             explorerTreeList.BeginUpdate();
             tl.SetNodeIndex(dragNode, tl.GetNodeIndex(targetNode));
             dragNode.ParentNode.Nodes.Remove(dragNode);
@@ -409,7 +409,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         private void explorerTreeList_AfterFocusNode(object sender, NodeEventArgs e)
         {
             OnSelChanged();
-            if (enableProperyGridBarCheckItem.Down)
+            if (enablePropertyGridBarCheckItem.Down)
             {
                 OnDoSelectItemInPropertyGrid();
             }
@@ -421,12 +421,12 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             if (DoSelectItemInPropertyGrid != null) DoSelectItemInPropertyGrid(this, EventArgs.Empty);
         }
 
-        private void enableProperyGridBarCheckItem_CheckedChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void enablePropertyGridBarCheckItem_CheckedChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             if(project.externalSettings != null)
             {
                 project.externalSettings.SetSett("ProjectDesigner", "EditEnable", enableEditBarCheckItem.Checked.ToString());
-                project.externalSettings.SetSett("ProjectDesigner", "EnablePropertyGrid", enableProperyGridBarCheckItem.Checked.ToString());
+                project.externalSettings.SetSett("ProjectDesigner", "EnablePropertyGrid", enablePropertyGridBarCheckItem.Checked.ToString());
             }
         }
 
@@ -436,7 +436,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             if (project.externalSettings != null)
             {
                 project.externalSettings.SetSett("ProjectDesigner", "EditEnable", enableEditBarCheckItem.Checked.ToString());
-                project.externalSettings.SetSett("ProjectDesigner", "EnablePropertyGrid", enableProperyGridBarCheckItem.Checked.ToString());
+                project.externalSettings.SetSett("ProjectDesigner", "EnablePropertyGrid", enablePropertyGridBarCheckItem.Checked.ToString());
             }
         }
 
@@ -465,16 +465,16 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             }
         }
 
-        private void enableProperyGridBarCheckItem_DownChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void enablePropertyGridBarCheckItem_DownChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             if (project.externalSettings != null)
             {
                 project.externalSettings.SetSett("ProjectDesigner", "EditEnable", enableEditBarCheckItem.Checked.ToString());
-                project.externalSettings.SetSett("ProjectDesigner", "EnablePropertyGrid", enableProperyGridBarCheckItem.Checked.ToString());
+                project.externalSettings.SetSett("ProjectDesigner", "EnablePropertyGrid", enablePropertyGridBarCheckItem.Checked.ToString());
             }
         }
 
-        private void barButtonItem1_ItemClick_1(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void buildBarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             this.ParentForm.Cursor = Cursors.WaitCursor;
             project.Compiler.BuildProject();

@@ -125,19 +125,19 @@ namespace RENVOTEC.Crawler.API.Model
             if (ProjectDesignerControl.EnableDebug)
             {
                 s = "ID: " + id.ToString();
-                var p25 = Misc.BezierPoint(0.5f, sp, tsCPoint, ttCPoint, tp);
-                var s25 = g.MeasureString(s, source.designer.control.Font);
-                p25.X -= s25.Width * 0.5f;
-                g.DrawString(s, source.designer.control.Font, Brushes.Black, new PointF(p25.X + 1, p25.Y + 1));
-                g.DrawString(s, source.designer.control.Font, Brushes.White, p25);
+                var labelPos = Misc.BezierPoint(0.5f, sp, tsCPoint, ttCPoint, tp);
+                var labelSize = g.MeasureString(s, source.designer.control.Font);
+                labelPos.X -= labelSize.Width * 0.5f;
+                g.DrawString(s, source.designer.control.Font, Brushes.Black, new PointF(labelPos.X + 1, labelPos.Y + 1));
+                g.DrawString(s, source.designer.control.Font, Brushes.White, labelPos);
             }
 
             if (progDesCont.editMoveEnabled)
             {
-                bool s75 = ((NodeDesignerControl)source.designer.control).isSelected;
-                bool t75 = ((NodeDesignerControl)target.designer.control).isSelected;
+                bool sourceSelected = ((NodeDesignerControl)source.designer.control).isSelected;
+                bool targetSelected = ((NodeDesignerControl)target.designer.control).isSelected;
 
-                if (s75 | t75)
+                if (sourceSelected | targetSelected)
                 {
                     sourceHandleRect.Location = sp;
                     sourceHandleRect.X += sourceHandlePoint.X;
@@ -167,12 +167,12 @@ namespace RENVOTEC.Crawler.API.Model
             Misc.CreateAppendXmlElement(connElement, "type", ((int)type).ToString());
             Misc.CreateAppendXmlElement(connElement, "src_nid", source.id.ToString());
             Misc.CreateAppendXmlElement(connElement, "targ_nid", target.id.ToString());
-            XmlElement shel = Misc.CreateAppendXmlElement(connElement, "src_hand", "");
-            shel.SetAttribute("x", sourceHandlePoint.X.ToString());
-            shel.SetAttribute("y", sourceHandlePoint.Y.ToString());
-            XmlElement thel = Misc.CreateAppendXmlElement(connElement, "targ_hand", "");
-            thel.SetAttribute("x", targetHandlePoint.X.ToString());
-            thel.SetAttribute("y", targetHandlePoint.Y.ToString());
+            XmlElement srcHandEl = Misc.CreateAppendXmlElement(connElement, "src_hand", "");
+            srcHandEl.SetAttribute("x", sourceHandlePoint.X.ToString());
+            srcHandEl.SetAttribute("y", sourceHandlePoint.Y.ToString());
+            XmlElement targHandEl = Misc.CreateAppendXmlElement(connElement, "targ_hand", "");
+            targHandEl.SetAttribute("x", targetHandlePoint.X.ToString());
+            targHandEl.SetAttribute("y", targetHandlePoint.Y.ToString());
         }
 
         public static NodeConnection CreateFromXml(Program prog, XmlElement connEl)
@@ -191,12 +191,12 @@ namespace RENVOTEC.Crawler.API.Model
                         string pTargName = Misc.GetChildElementXml(connEl, "targ_pname");
                         Point ptSrc = Point.Empty;
                         Point ptTarg = Point.Empty;
-                        XmlElement ptselel = connEl["src_hand"];
-                        if (ptselel != null)
-                            ptSrc = new Point(Conv.StringToInt(ptselel.GetAttribute("x"), 0), Conv.StringToInt(ptselel.GetAttribute("y"), 50));
-                        XmlElement ptteel = connEl["targ_hand"];
-                        if (ptteel != null)
-                            ptTarg = new Point(Conv.StringToInt(ptteel.GetAttribute("x"), 0), Conv.StringToInt(ptteel.GetAttribute("y"), 50));
+                        XmlElement srcHandEl = connEl["src_hand"];
+                        if (srcHandEl != null)
+                            ptSrc = new Point(Conv.StringToInt(srcHandEl.GetAttribute("x"), 0), Conv.StringToInt(srcHandEl.GetAttribute("y"), 50));
+                        XmlElement targHandEl = connEl["targ_hand"];
+                        if (targHandEl != null)
+                            ptTarg = new Point(Conv.StringToInt(targHandEl.GetAttribute("x"), 0), Conv.StringToInt(targHandEl.GetAttribute("y"), 50));
 
                         NodeConnectionProperty c = new NodeConnectionProperty(prog,
                            src, targ, src.GetType().GetProperty(pSrcName), targ.GetType().GetProperty(pTargName));

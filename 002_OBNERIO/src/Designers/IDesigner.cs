@@ -1,7 +1,5 @@
 namespace RENVOTEC.Crawler.API.Designers
 {
-    using RENVOTEC.Crawler.API.Designers;
-
     public interface IDesigner<T>
     {
         void CreateDesigner();

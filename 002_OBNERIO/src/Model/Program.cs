@@ -161,11 +161,11 @@ namespace RENVOTEC.Crawler.API.Model
                     {
                         if (!c.source.outPropConns[c.sourcePropInfo.Name].ContainsKey(c.id))
                         {
-                            c.source.outPropConns[c.sourcePropInfo.Name].Add(conn2.id, (NodeConnectionProperty)conn2);
+                            c.source.outPropConns[c.sourcePropInfo.Name].Add(c.id, c);
                         }
                         if (!c.target.inPropConns.ContainsKey(c.targetPropInfo.Name))
                         {
-                            c.target.inPropConns.Add(c.targetPropInfo.Name, (NodeConnectionProperty)conn2);
+                            c.target.inPropConns.Add(c.targetPropInfo.Name, c);
                             c.target.OnInputPinConnected(c.targetPropInfo.Name);
                         }
                     }
@@ -367,8 +367,7 @@ namespace RENVOTEC.Crawler.API.Model
                 }
                 foreach (var np in dc.pinsInput)
                 {
-                    var dp = np;
-                    result.Remove(dp.id);
+                    result.Remove(np.id);
                 }
             }
             else
@@ -382,8 +381,7 @@ namespace RENVOTEC.Crawler.API.Model
                 }
                 foreach (var np in dc.pinsOutput)
                 {
-                    var dp = np;
-                    result.Remove(dp.id);
+                    result.Remove(np.id);
                 }
             }
             return result;

@@ -175,7 +175,7 @@ namespace RENVOTEC.Crawler.API.Model
 			}
 			Misc.CreateAppendXmlElement(itemEl, "name", name);
 			Misc.CreateAppendXmlElement(itemEl, "obj_id", "" + projectObjectID);
-			Misc.CreateAppendXmlElement(itemEl, "type", "" + 1 * (int)type);
+			Misc.CreateAppendXmlElement(itemEl, "type", "" + (int)type);
 			Misc.CreateAppendXmlElement(itemEl, "data", System.Net.WebUtility.HtmlEncode(data));
 			XmlElement itemsEl = Misc.CreateAppendXmlElement(itemEl, "items", "");
 			foreach (ProjectItem pInfo in items)
@@ -197,7 +197,7 @@ namespace RENVOTEC.Crawler.API.Model
 				projectObject = p;
 			}
 
-			XmlElement itemsEl = (XmlElement)itemEl["items"];
+			XmlElement itemsEl = itemEl["items"];
 			foreach (XmlElement childEl in itemsEl.ChildNodes)
 			{
 				ProjectItem pInfo = new ProjectItem();

@@ -137,7 +137,7 @@ namespace RENVOTEC.Crawler.API
 		{
 			if (nodeTypes.ContainsKey(category))
 			{
-				return ( nodeTypes[category] );
+				return nodeTypes[category];
 			}
 			return new SortedDictionary<string, NodeInfo>();
 		}
@@ -321,7 +321,6 @@ namespace RENVOTEC.Crawler.API
 		/// <param name="connString">The connection string.</param>
 		public static void SetConnectionString(string connString)
 		{
-			string cts = Settings.Default.renvotec_crawler_ConnectionString;
 			if (Settings.Default.renvotec_crawler_ConnectionString != connString)
 			{
 				Settings.Default.PropertyValues["renvotec_crawler_ConnectionString"].PropertyValue = connString;
@@ -350,8 +349,7 @@ namespace RENVOTEC.Crawler.API
 		{
 			get
 			{
-				var rez = nodeTypes;
-				return rez;
+				return nodeTypes;
 			}
 		}
 	}

@@ -572,13 +572,11 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             {
                 foreach (NodeDesignerPin p in this.pinsOutput)
                 {
-                    NodeDesignerPin aux = p;
-                    this.node.program.designer.outPins[aux.pinType.GUID].Remove(aux.id);
+                    this.node.program.designer.outPins[p.pinType.GUID].Remove(p.id);
                 }
                 foreach (NodeDesignerPin p in this.pinsInput)
                 {
-                    NodeDesignerPin aux = p;
-                    this.node.program.designer.inPins[aux.pinType.GUID].Remove(aux.id);
+                    this.node.program.designer.inPins[p.pinType.GUID].Remove(p.id);
                 }
             }
             this.pinsInput.Clear();
@@ -862,10 +860,8 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                 {
 
                     Point mouseoffset = new Point(this.borderMouseDownPos.X - Cursor.Position.X, this.borderMouseDownPos.Y - Cursor.Position.Y);
-                    ProgramDesignerControl apdc = ((NodeDesigner)this.node.designer).programDesignerControl;
-                    foreach (Node node in apdc.selectedNodes)
+                    foreach (Node anode in pdc.selectedNodes)
                     {
-                        Node anode = (Node)node;
                         NodeDesignerControl ndc = (NodeDesignerControl)anode.designer.control;
 
                         if (!ndc.lockSize)
@@ -929,10 +925,8 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
 
                         this.Location = this.node.designerData.bounds.Location;
 
-                        ProgramDesignerControl apdc = ((NodeDesigner)this.node.designer).programDesignerControl;
-                        foreach (Node node in apdc.selectedNodes)
+                        foreach (Node anode in pdc.selectedNodes)
                         {
-                            Node anode = (Node)node;
                             if (anode != this.node)
                             {
                                 NodeDesignerControl ndc = (NodeDesignerControl)anode.designer.control;

@@ -72,7 +72,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             else
             {
                 // disable mouse
-                if (m.Msg == (int)(0x0084)) // WM_NCHITTEST
+                if (m.Msg == 0x0084) // WM_NCHITTEST
                 {
                     m.Result = (IntPtr)(-1);
                 }

@@ -99,7 +99,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         /// <param name="pin">Pin to remove from the list</param>
         public void RemoveConnPin(NodeDesignerPin pin)
         {
-            if (connPins.ContainsKey(pin.id)) connPins.Remove(pin.id); ;
+            if (connPins.ContainsKey(pin.id)) connPins.Remove(pin.id);
             isConnected = connPins.Count > 0;
         }
         /// <summary>

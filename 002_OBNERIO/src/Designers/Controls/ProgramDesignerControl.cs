@@ -93,9 +93,8 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
 
             this.program = program;
 
-            foreach (Node nn in program.nodes.Values)
+            foreach (Node n in program.nodes.Values)
             {
-                Node n = nn;
                 Rectangle nb = n.designerData.bounds;
                 n.CreateDesigner();
                 ((NodeDesigner)n.designer).programDesignerControl = this;
@@ -110,9 +109,8 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
 
             programNodesControl.overlayControl.Paint += new PaintEventHandler(nodesOverlayControl_Paint);
             programNodesControl.Invalidate();
-            foreach (Node nn in program.nodes.Values)
+            foreach (Node n in program.nodes.Values)
             {
-                Node n = nn;
                 if (n.designer.control is NodeDesignerControl)
                 {
 
@@ -811,8 +809,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             Point bbmax = new Point(int.MinValue, int.MinValue);
             foreach (Node n in selectedNodes)
             {
-                Node en = n;
-                Rectangle nb = en.designerData.bounds;
+                Rectangle nb = n.designerData.bounds;
                 if (nb.X < bbmin.X)
                     bbmin.X = nb.X;
                 if (nb.Y < bbmin.Y)
@@ -833,16 +830,14 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             projectDataEl.AppendChild(nodesData);
             foreach (Node n in selectedNodes)
             {
-                Node en = n;
-                en.PutXml(nodesData);
+                n.PutXml(nodesData);
             }
 
             SortedDictionary<int, NodeConnectionProperty> copyConnections = new SortedDictionary<int, NodeConnectionProperty>();
             //check for connections between selected nodes
             foreach (Node n in selectedNodes)
             {
-                Node rn = n;
-                foreach (NodeConnectionProperty nconn in rn.inPropConns.Values)
+                foreach (NodeConnectionProperty nconn in n.inPropConns.Values)
                 {
                     if (selectedNodes.Contains(nconn.source))
                     {
@@ -853,9 +848,9 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                         }
                     }
                 }
-                foreach (string outname in rn.outPropConns.Keys)
+                foreach (string outname in n.outPropConns.Keys)
                 {
-                    SortedDictionary<int, NodeConnectionProperty> outconns = rn.outPropConns[outname];
+                    SortedDictionary<int, NodeConnectionProperty> outconns = n.outPropConns[outname];
                     foreach (NodeConnectionProperty nconn in outconns.Values)
                     {
                         if (selectedNodes.Contains(nconn.target))
@@ -991,11 +986,11 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                         {
                             if (!ncp.source.outPropConns[ncp.sourcePropInfo.Name].ContainsKey(ncp.id))
                             {
-                                ncp.source.outPropConns[ncp.sourcePropInfo.Name].Add(nc.id, (NodeConnectionProperty)nc);
+                                ncp.source.outPropConns[ncp.sourcePropInfo.Name].Add(ncp.id, ncp);
                             }
                             if (!ncp.target.inPropConns.ContainsKey(ncp.targetPropInfo.Name))
                             {
-                                ncp.target.inPropConns.Add(ncp.targetPropInfo.Name, (NodeConnectionProperty)nc);
+                                ncp.target.inPropConns.Add(ncp.targetPropInfo.Name, ncp);
                                 ncp.target.OnInputPinConnected(ncp.targetPropInfo.Name);
 
                             }

@@ -64,7 +64,7 @@ namespace RENVOTEC.Crawler.API.Model
         {
             if (!enableDesigner)
                 return;
-            var srcDesigner = (sourceDesignerPin).node.designer;
+            var srcDesigner = sourceDesignerPin.node.designer;
             ProgramDesignerControl pd = ((NodeDesigner)srcDesigner).programDesignerControl;
 
             if (updateCurve | sourcePoint == Point.Empty)
@@ -208,7 +208,7 @@ namespace RENVOTEC.Crawler.API.Model
                         {
                             if (!c.target.inPropConns.ContainsKey(c.targetPropInfo.Name))
                             {
-                                c.target.inPropConns.Add(c.targetPropInfo.Name, (NodeConnectionProperty)c);
+                                c.target.inPropConns.Add(c.targetPropInfo.Name, c);
                                 c.target.OnInputPinConnected(c.targetPropInfo.Name);
                             }
                         }

@@ -46,7 +46,7 @@ namespace RENVOTEC.Crawler.API.Model
         }
 
 
-        #region Disposoble
+        #region Disposable
         public virtual void Dispose()
         {
             // cleanup the programs from this machine
@@ -342,7 +342,7 @@ namespace RENVOTEC.Crawler.API.Model
 
         public event ProjectLogMessageEventHandler LogMessage;
         /// <summary>
-        /// fET MESSAGE TO GLOBBAL LOG
+        /// Sends the message to the global log
         /// </summary>
         public void Log(string msg, string type = "info", Program prog = null)
         {

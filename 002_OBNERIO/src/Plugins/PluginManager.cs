@@ -116,7 +116,7 @@ namespace RENVOTEC.Crawler.API
 		}
 
 		/// <summary>
-		/// Gets all exeuction node info categories.
+		/// Gets all execution node info categories.
 		/// </summary>
 		/// <returns></returns>
 		public List<string> GetCategoryNames()

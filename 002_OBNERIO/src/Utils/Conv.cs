@@ -42,7 +42,7 @@ namespace RENVOTEC.Crawler.API.Utils
 
 
 		/// <summary>
-		/// Converts the suplied value to byte array.
+		/// Converts the supplied value to byte array.
 		/// </summary>
 		/// <param name="v"></param>
 		/// <returns></returns>

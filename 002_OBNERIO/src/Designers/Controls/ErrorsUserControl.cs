@@ -46,7 +46,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         #endregion
 
         /// <summary>
-        /// Limpar os erros
+        /// Clears the errors
         /// </summary>
         public void ErrorsClear()
         {
@@ -54,13 +54,13 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         }
 
         /// <summary>
-        /// Adicionar erros
+        /// Adds an error
         /// </summary>
-        /// <param name="pItem">Item com erro</param>
-        /// <param name="cError">Descrição do erro</param>
+        /// <param name="pItem">The item with the error</param>
+        /// <param name="cError">The error</param>
         public void ErrorsAdd(ProjectItem pItem, CompilerError cError)
         {
-            // Novo erro
+            // new error
             ErrorsDataSet.ErrorsRow errorRow = errorsDataSet.Errors.NewErrorsRow();
             errorRow.Error = cError.ErrorText;
             errorRow.Line = cError.Line - 1;
@@ -70,14 +70,14 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             errorRow.Number = cError.ErrorNumber;
             errorRow.CompilerError = cError;
 
-            // Adicionar erro
+            // add the error
             errorsDataSet.Errors.AddErrorsRow(errorRow);
         }
 
-        #region Eventos...
+        #region Events...
 
         /// <summary>
-        /// Restaurar o layout da grid
+        /// Restores the layout of the grid
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -88,7 +88,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         }
 
         /// <summary>
-        /// Salvar o layout da grid
+        /// Saves the layout of the grid
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -100,19 +100,19 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         #region ErrorRowClickHandler...
 
         /// <summary>
-        /// Link da linha com o erro
+        /// Handles a row of an error
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="eRow"></param>
         public delegate void ErrorRowClickHandler(object sender, ErrorsDataSet.ErrorsRow eRow);
 
         /// <summary>
-        /// Clique duplo em uma linha com erro
+        /// Occurs on a double click on a row of an error
         /// </summary>
         public event ErrorRowClickHandler ErrorRowClick;
 
         /// <summary>
-        /// Disparar o evento ErrorRowClick
+        /// Raises the ErrorRowClick event
         /// </summary>
         /// <param name="eRow"></param>
         private void OnErrorRowClick(ErrorsDataSet.ErrorsRow eRow)
@@ -126,16 +126,16 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
 
         #endregion
 
-        #region Events GriView
+        #region Events GridView
 
         /// <summary>
-        /// Clique na linha da grid
+        /// Click on a row of the grid
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void errGridView_RowClick(object sender, RowClickEventArgs e)
         {
-            // Verificando qual botão foi pressionado
+            // check which button was pressed
             if (e.Button == MouseButtons.Left && e.Clicks >= 2)
             {
                 DataRowView dataRow = (DataRowView)errGridView.GetRow(e.RowHandle);
@@ -164,7 +164,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         #region Component Designer generated code
 
         /// <summary>
-        /// Métodos para criar a interface do usuário.
+        /// Required method for Designer support.
         /// </summary>
         private void InitializeComponent()
         {

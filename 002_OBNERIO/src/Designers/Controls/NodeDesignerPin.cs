@@ -19,7 +19,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         /// </summary>
         internal Node node;
         /// <summary>
-        /// Positon of the pin
+        /// Position of the pin
         /// </summary>
         internal Point pos;
 

@@ -20,7 +20,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
         public NodeTypePickUserControl() { InitializeComponent(); }
 
         /// <summary>
-        /// This event is rasied when this control is about to hide.
+        /// This event is raised when this control is about to hide.
         /// </summary>
         public event EventHandler DoHide;
 

@@ -26,13 +26,13 @@ namespace RENVOTEC.Crawler.API.Designers.Controls.Forms
         #region Deactivate...
 
         /// <summary>
-        /// Esconder o NodeTypePickXtraForm
+        /// Hides the NodeTypePickXtraForm
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void NodeTypePickXtraForm_Deactivate(object sender, EventArgs e)
         {
-            // Esconder o form
+            // hide the form
             nodeTypePickUserControl.OnDoHide();
         }
 
@@ -41,7 +41,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls.Forms
         #region Leave...
 
         /// <summary>
-        /// Sair do NodeTypePickXtraForm
+        /// Leaves the NodeTypePickXtraForm
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>

@@ -46,7 +46,7 @@ namespace RENVOTEC.Crawler.Forms {
         private DevExpress.XtraBars.BarButtonItem newProjectBarButtonItem;
         private DevExpress.XtraBars.BarSubItem editProjectBarSubItem;
         private DevExpress.XtraBars.BarButtonItem editProjectPreferencesBarButtonItem;
-        private DevExpress.XtraBars.BarButtonItem BarButtonItem;
+        private DevExpress.XtraBars.BarButtonItem projectBarButtonItem;
         private DevExpress.XtraBars.BarSubItem editProjectAddBarSubItem;
         private DevExpress.XtraBars.BarButtonItem editProjectAddProgramBarButtonItem;
         private DevExpress.XtraBars.BarButtonItem editProjectAddActionBarButtonItem;
@@ -189,8 +189,6 @@ namespace RENVOTEC.Crawler.Forms {
         }
 
         private void nodesTreeList_DragOver(object sender, System.Windows.Forms.DragEventArgs e) {
-            // Retrieve the clicked item from the drag-event arguments.
-            TreeListNode selectedNode = e.Data.GetData(typeof(TreeListNode)) as TreeListNode;
             // Indicate that the item cannot be dropped here.
             e.Effect = System.Windows.Forms.DragDropEffects.None;
         }
@@ -199,7 +197,7 @@ namespace RENVOTEC.Crawler.Forms {
             e.ImageIndex = -1;
         }
 
-        private void debugInfoBarButtonItem_DownChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e) {
+        private void viewDebugInfoBarButtonItem_DownChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e) {
             ProjectDesignerControl.EnableDebug = viewDebugInfoBarButtonItem.Down;
             if (this.ActiveMdiChild is ProjectXtraForm) {
                 ProjectXtraForm pef = (ProjectXtraForm)this.ActiveMdiChild;
@@ -327,7 +325,7 @@ namespace RENVOTEC.Crawler.Forms {
                 if (this.ActiveControl != null) {
                     Control active = this.ActiveControl; // the focused control lies inside the MDI child and its user controls
                     while (active is ContainerControl && ((ContainerControl)active).ActiveControl != null) active = ((ContainerControl)active).ActiveControl;
-                    if (!active.Name.StartsWith("filter") && !active.Name.StartsWith("nodeFilter")) { //disallow closing the form whlw csc node filter is active
+                    if (!active.Name.StartsWith("filter") && !active.Name.StartsWith("nodeFilter")) { //disallow closing the form while the node filter is active
                         if (e.KeyCode == Keys.Escape) {
                             Close();
                         }
@@ -707,7 +705,7 @@ namespace RENVOTEC.Crawler.Forms {
             errorsUserControl = new ErrorsUserControl();
             actionsDesignerBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
             fileNewProgramBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
-            BarButtonItem = new DevExpress.XtraBars.BarButtonItem();
+            projectBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
             editProjectAddActionBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
             deleteBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
             nodesDataSet = new NodesDataSet();
@@ -793,7 +791,7 @@ namespace RENVOTEC.Crawler.Forms {
                 toolsBarSubItem,
                 toolsOptionsBarButtonItem,
                 newProjectBarButtonItem,
-                BarButtonItem,
+                projectBarButtonItem,
                 editProjectBarSubItem,
                 editProjectPreferencesBarButtonItem,
                 editProjectAddBarSubItem,
@@ -1013,7 +1011,7 @@ namespace RENVOTEC.Crawler.Forms {
             viewDebugInfoBarButtonItem.Caption = "Debug Info";
             viewDebugInfoBarButtonItem.Id = 38;
             viewDebugInfoBarButtonItem.Name = "viewDebugInfoBarButtonItem";
-            viewDebugInfoBarButtonItem.DownChanged += new DevExpress.XtraBars.ItemClickEventHandler(debugInfoBarButtonItem_DownChanged);
+            viewDebugInfoBarButtonItem.DownChanged += new DevExpress.XtraBars.ItemClickEventHandler(viewDebugInfoBarButtonItem_DownChanged);
             // viewResetLayoutBarButtonItem
             viewResetLayoutBarButtonItem.Caption = "Reset Layout";
             viewResetLayoutBarButtonItem.Id = 40;
@@ -1399,10 +1397,10 @@ namespace RENVOTEC.Crawler.Forms {
             fileNewProgramBarButtonItem.Caption = "Program";
             fileNewProgramBarButtonItem.Id = 12;
             fileNewProgramBarButtonItem.Name = "fileNewProgramBarButtonItem";
-            // BarButtonItem
-            BarButtonItem.Caption = "Project";
-            BarButtonItem.Id = 23;
-            BarButtonItem.Name = "BarButtonItem";
+            // projectBarButtonItem
+            projectBarButtonItem.Caption = "Project";
+            projectBarButtonItem.Id = 23;
+            projectBarButtonItem.Name = "projectBarButtonItem";
             // editProjectAddActionBarButtonItem
             editProjectAddActionBarButtonItem.Caption = "Node";
             editProjectAddActionBarButtonItem.Glyph = global::RENVOTEC.Crawler.Properties.Resources.node;

@@ -92,22 +92,22 @@ namespace RENVOTEC.Crawler.API.Model
                 scriptIndex++;
             }
 
-            #region Refferences
-            List<ProjectCompiler.RefferenceAsmInfo> refferences = new List<RefferenceAsmInfo>();
-            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("Microsoft.CSharp", "Microsoft.CSharp.dll"));
-            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("System", "System.dll"));
-            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("System.Core", "System.Core.dll"));
-            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("System.Data", "System.Data.dll"));
-            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("System.Data.DataSetExtensions", "System.Data.DataSetExtensions.dll"));
-            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("System.Drawing", "System.Drawing.dll"));
-            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("System.Windows.Forms", "System.Windows.Forms.dll"));
-            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("System.Xml", "System.Xml.dll"));
-            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("System.Xml.Linq", "System.Xml.Linq.dll"));
+            #region References
+            List<ProjectCompiler.RefferenceAsmInfo> references = new List<RefferenceAsmInfo>();
+            references.Add(new ProjectCompiler.RefferenceAsmInfo("Microsoft.CSharp", "Microsoft.CSharp.dll"));
+            references.Add(new ProjectCompiler.RefferenceAsmInfo("System", "System.dll"));
+            references.Add(new ProjectCompiler.RefferenceAsmInfo("System.Core", "System.Core.dll"));
+            references.Add(new ProjectCompiler.RefferenceAsmInfo("System.Data", "System.Data.dll"));
+            references.Add(new ProjectCompiler.RefferenceAsmInfo("System.Data.DataSetExtensions", "System.Data.DataSetExtensions.dll"));
+            references.Add(new ProjectCompiler.RefferenceAsmInfo("System.Drawing", "System.Drawing.dll"));
+            references.Add(new ProjectCompiler.RefferenceAsmInfo("System.Windows.Forms", "System.Windows.Forms.dll"));
+            references.Add(new ProjectCompiler.RefferenceAsmInfo("System.Xml", "System.Xml.dll"));
+            references.Add(new ProjectCompiler.RefferenceAsmInfo("System.Xml.Linq", "System.Xml.Linq.dll"));
 
-            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("Skybound.Gecko", referencesPath + "Skybound.Gecko.dll"));
-            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("ScintillaNET", referencesPath + "ScintillaNET.dll"));
+            references.Add(new ProjectCompiler.RefferenceAsmInfo("Skybound.Gecko", referencesPath + "Skybound.Gecko.dll"));
+            references.Add(new ProjectCompiler.RefferenceAsmInfo("ScintillaNET", referencesPath + "ScintillaNET.dll"));
 
-            refferences.Add(new ProjectCompiler.RefferenceAsmInfo("RENVOTEC.Crawler.API", referencesPath + "RENVOTEC.Crawler.API.dll"));
+            references.Add(new ProjectCompiler.RefferenceAsmInfo("RENVOTEC.Crawler.API", referencesPath + "RENVOTEC.Crawler.API.dll"));
 
             #endregion
 
@@ -132,7 +132,7 @@ namespace RENVOTEC.Crawler.API.Model
                 OutputAssembly = outAsmPath
             };
 
-            foreach (RefferenceAsmInfo rai in refferences)
+            foreach (RefferenceAsmInfo rai in references)
             {
                 cp.ReferencedAssemblies.Add(rai.Location);
             }

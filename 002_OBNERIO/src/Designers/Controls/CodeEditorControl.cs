@@ -309,11 +309,11 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                     Regex usingRegex = new Regex(@"using\s{1,}([^\n]*)\;", RegexOptions.Multiline);
                     usings.Clear();
                     MatchCollection usingMatches = usingRegex.Matches(codeScintilla.Text);
-                    foreach (Match m2 in usingMatches)
+                    foreach (Match usingMatch in usingMatches)
                     {
-                        if (m2.Groups.Count == 2)
+                        if (usingMatch.Groups.Count == 2)
                         {
-                            usings.Add(m2.Groups[1].Value);
+                            usings.Add(usingMatch.Groups[1].Value);
                         }
                     }
                     

@@ -132,7 +132,7 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
             return sb.ToString();
         }
 
-        #region INodeTypePickControl
+        #region Event Handlers
         private void NodeTypePickUserControl_Load(object sender, EventArgs e)
         {
             UpdateNodesTree();

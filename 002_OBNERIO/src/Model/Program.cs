@@ -138,65 +138,12 @@ namespace RENVOTEC.Crawler.API.Model
                 {
                     if (conn.id >= currentConnID)
                         currentConnID = conn.id + 1;
-
-                    if (conn is NodeConnectionProperty)
-                    {
-                        if (((NodeConnectionProperty)conn).targetPropInfo == null)
-                        { // an invalid connection we need to delete.
-                            connections.Remove(conn.id);
-                        }
-                    }
                 }
             }
-            List<int> connsRemove = new List<int>();
-            bool connLoaded = false;
+            // CreateFromXml drops a wire whose property is gone and registers both ends of the others
             foreach (var conn2 in connections.Values)
             {
-                connLoaded = true;
-                if (conn2 is NodeConnectionProperty)
-                {
-                    var c = (NodeConnectionProperty)conn2;
-                    connLoaded = c.targetPropInfo != null && c.sourcePropInfo != null;
-                    if (connLoaded)
-                    {
-                        if (!c.source.outPropConns[c.sourcePropInfo.Name].ContainsKey(c.id))
-                        {
-                            c.source.outPropConns[c.sourcePropInfo.Name].Add(c.id, c);
-                        }
-                        if (!c.target.inPropConns.ContainsKey(c.targetPropInfo.Name))
-                        {
-                            c.target.inPropConns.Add(c.targetPropInfo.Name, c);
-                            c.target.OnInputPinConnected(c.targetPropInfo.Name);
-                        }
-                    }
-                }
-                if (connLoaded)
-                {
-                    conn2.Update();
-                }
-                else
-                {
-                    connsRemove.Add(conn2.id);
-                }
-            }
-            foreach (var ci in connsRemove)
-            {
-                var c = connections[ci];
-                if (c is NodeConnectionProperty)
-                {
-                    var c2 = (NodeConnectionProperty)c;
-                    string srcName = "";
-                    if (c2.sourcePropInfo != null) srcName = c2.sourcePropInfo.Name;
-                    if (c2.source.outPropConns.ContainsKey(srcName))
-                    {
-                        if (c2.source.outPropConns[c2.targetPropInfo.Name].ContainsKey(c2.id))
-                        {
-                            c2.source.outPropConns[c2.targetPropInfo.Name].Remove(c2.id);
-                        }
-                    }
-                }
-                connections.Remove(ci);
-                c.UpdateNodeReferences();
+                conn2.Update();
             }
         }
 

@@ -955,87 +955,15 @@ namespace RENVOTEC.Crawler.API.Designers.Controls
                     NodeConnection nc = NodeConnection.CreateFromXml(program, nconn);
                     if (nc != null)
                     {
-                        bool keepConn = true;
-                        
-                        if (nc is NodeConnectionProperty)
-                        {
-                            if (((NodeConnectionProperty)nc).targetPropInfo == null)
-                            {
-                                program.connections.Remove(nc.id);
-                                keepConn = false;
-                            }
-                        }
-                        if (keepConn)
-                        {
-                            newConnections.Add(nc.id, nc);
-                        }
+                        newConnections.Add(nc.id, nc);
                     }
                 }
 
-                List<int> keysToRemove = new List<int>();
-                bool connok = false;
+                // CreateFromXml drops a wire whose property is gone and registers both ends of the others
                 foreach (NodeConnection nc in newConnections.Values)
                 {
-                    connok = true;
-
-                    if (nc is NodeConnectionProperty)
-                    {
-                        NodeConnectionProperty ncp = (NodeConnectionProperty)nc;
-                        connok = ncp.targetPropInfo != null && ncp.sourcePropInfo != null;
-                        if (connok)
-                        {
-                            if (!ncp.source.outPropConns[ncp.sourcePropInfo.Name].ContainsKey(ncp.id))
-                            {
-                                ncp.source.outPropConns[ncp.sourcePropInfo.Name].Add(ncp.id, ncp);
-                            }
-                            if (!ncp.target.inPropConns.ContainsKey(ncp.targetPropInfo.Name))
-                            {
-                                ncp.target.inPropConns.Add(ncp.targetPropInfo.Name, ncp);
-                                ncp.target.OnInputPinConnected(ncp.targetPropInfo.Name);
-
-                            }
-
-                        }
-                    
-                    }
-
-                    if (connok)
-                    {
-                        nc.Update();
-                    }
-                    else
-                    {
-                        keysToRemove.Add(nc.id);
-                    }
+                    nc.Update();
                 }
-                foreach (int key in keysToRemove)
-                {
-                    NodeConnection nc = newConnections[key];
-                    if (nc is NodeConnectionProperty)
-                    {
-                        NodeConnectionProperty ncp = (NodeConnectionProperty)nc;
-
-                        string sname = "";
-
-                        if (ncp.sourcePropInfo != null)
-                            sname = ncp.sourcePropInfo.Name;
-
-                        if (ncp.source.outPropConns.ContainsKey(sname))
-                        {
-                            
-                            if (ncp.source.outPropConns[ncp.targetPropInfo.Name].ContainsKey(ncp.id))
-                            {
-                                ncp.source.outPropConns[ncp.targetPropInfo.Name].Remove(ncp.id);
-
-                            }
-                        }
-                    
-                    }
-
-                    program.connections.Remove(key);
-                    nc.UpdateNodeReferences();
-                   
-                } 
 
                 foreach (Node en in newNodes.Values)
                 {
